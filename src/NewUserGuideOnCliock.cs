@@ -1,0 +1,26 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class NewUserGuideOnCliock : NewUserGuide, IPointerClickHandler
+{
+    private void Start()
+    {
+        ShowNewUserGuide();
+    }
+
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        Psss(eventData, ExecuteEvents.pointerClickHandler);
+        StartCoroutine(ShowNewUserGuideIE());
+    }
+
+    IEnumerator ShowNewUserGuideIE()
+    {
+        // The short wait lets the forwarded click change the scene before the next target is
+        // looked up.
+        yield return new WaitForSeconds(0.1f);
+        ShowNewUserGuide();
+    }
+}
