@@ -27,6 +27,11 @@ public class ATSDKManager : SingletonMonoManager<ATSDKManager>
     public System.Action rewardPlayEndCallBack;
 
     public static System.Action interstitialCloseCallBack;
+
+    /// <summary>
+    /// TopOn广告位优化开关, 开启后由SNADS获取广告位ID
+    /// </summary>
+    public bool TopOnOptimize_SW = false;
     
     /// <summary>
     /// 判断广告是否在加载中

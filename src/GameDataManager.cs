@@ -222,7 +222,7 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
     /// <param name="_openUIName">页面名  任务页面Page_TaskOrLottery?  大转盘WatchVideoLottery</param>
     /// <param name="HB">红包</param>
     /// <param name="YB">元宝</param>
-    public void Award_ShwoSetDataOpenPage(int _countType, UIName _openUIName, int HB, int YB,bool isAddWEBaward = true)
+    public void Award_ShwoSetDataOpenPage(int _countType, UIName _openUIName, int HB = 0, int YB = 0,bool isAddWEBaward = true)
     {
         SingletonMonoManager<GameDataManager>.Instance.award_countType =  _countType;
        SingletonMonoManager<GameDataManager>.Instance.award_ClosePage_OpenNamei =  _openUIName;
@@ -318,7 +318,7 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
     /// 输出在对应的关卡获取提现数值
     /// </summary>
     /// <param name="id">第几个进度</param>
-    public int GetMoney_LevelD(int id,bool isGetago)
+    public int GetMoney_LevelD(int id,bool isGetago = true)
     {
         float LevelD = GetMoney_Level(id, isGetago);
         // The logged value is rounded up but the returned value is truncated; both agree whenever

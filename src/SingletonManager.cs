@@ -12,7 +12,7 @@ public class SingletonManager<T> where T : new()
             if (_instance == null)
             {
                 _instance = new T();
-                (_instance as IInitable)?.Init();
+                (_instance as BaseInit)?.Init();
             }
 
             return _instance;

@@ -1,13 +1,10 @@
 using UnityEngine;
-using SuperScrollView;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using DG.Tweening;
-using RuntimeServer.Utilities;
 using System;
 using AnyThinkAds.Api;
 using AnyThinkAds.Demo;
-using UnityEngine.Android;
 
 /// <summary>
 /// 原生自渲染

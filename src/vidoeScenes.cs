@@ -4,7 +4,6 @@ using AnyThinkAds.Demo;
 using LitJson;
 using System;
 using System.Collections.Generic;
-using TinyTeam.UI;
 public class vidoeScenes : X1Manager
 {
     public const string methodNmae = "getRewardVideoPlacementId";

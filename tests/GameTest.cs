@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Threading;
+using GameServerStub;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A fresh data folder a test, the game played from Main.scene (or an empty scene) in stepped time, and the
+/// server stand-in in process when a test starts it.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+    protected GameServer server;
+
+    protected GameTest()
+    {
+        Directory.CreateDirectory(dataPath);
+        Environment.SetEnvironmentVariable("UNITY_DATA_PATH", dataPath);
+        Environment.SetEnvironmentVariable("UNITY_URL_MAP", null);
+    }
+
+    protected GameDataManager Data => SingletonMonoManager<GameDataManager>.Instance;
+
+    protected void StartServer(ServerSettings settings = null)
+    {
+        server = new GameServer(settings ?? new ServerSettings());
+        server.Settings.Port = 0;
+        int port = server.Start();
+        Environment.SetEnvironmentVariable("UNITY_URL_MAP", $"https://gameapi.example/=http://127.0.0.1:{port}/");
+    }
+
+    /// <summary>The game from Main.scene, or with no scene objects at all.</summary>
+    protected void Play(bool scene = true)
+    {
+        string path = Path.Combine(dataPath, "empty.scene");
+        if (!scene) File.WriteAllText(path, "");
+        Engine.Play(scene ? Path.Combine(AppContext.BaseDirectory, "Main.scene") : path);
+    }
+
+    /// <summary>Frames of 0.1 s of game time, giving the server a moment between them.</summary>
+    protected void Run(float seconds)
+    {
+        for (float t = 0; t < seconds; t += 0.1f) Frame();
+    }
+
+    protected void Frame()
+    {
+        Thread.Sleep(2);
+        Engine.Step(0.1f);
+    }
+
+    protected void RunUntil(Func<bool> done, float seconds = 30)
+    {
+        for (float t = 0; !done(); t += 0.1f)
+        {
+            Assert.True(t < seconds, "timed out");
+            Frame();
+        }
+    }
+
+    protected void Click(string path)
+    {
+        Assert.True(Engine.Click(path), "no active object at " + path);
+        Run(0.3f);
+    }
+
+    protected static string TextOf(string path) => Engine.Find(path)?.GetComponent<Text>().text;
+
+    protected static bool Shown(string path) => Engine.Find(path) != null;
+
+    public void Dispose()
+    {
+        server?.Dispose();
+        Environment.SetEnvironmentVariable("UNITY_URL_MAP", null);
+        try { Directory.Delete(dataPath, true); } catch (IOException) { }
+    }
+}
