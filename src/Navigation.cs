@@ -6,10 +6,6 @@ using UnityEngine.UI;
 //主导航 下面
 public class Navigation : UIManagerController
 {
-    /// <summary>
-    /// The animator fields are hidden in the Inspector, so they must be assigned some other way
-    /// before the start button or ShowPage uses them.
-    /// </summary>
     [HideInInspector]
     public Animator NavigationdownAni;
     [HideInInspector]
@@ -182,6 +178,8 @@ public class Navigation : UIManagerController
     //开始游戏
     private void Awake()
     {
+        NavigationdownAni = GetComponent<Animator>();
+        pluginAni = FindObjectOfType<UI_Plugin>().GetComponent<Animator>();
         Init_superButton();
         InitDownButton();
         RedPageButton.onClick.AddListener(() =>

@@ -31,9 +31,10 @@ namespace UnityEngine
         internal static readonly List<Exception> exceptions = new List<Exception>();
         internal static int frameCount;
 
+        /// <summary>Ends the play session: every object of the scene is destroyed.</summary>
         internal static void Reset()
         {
-            roots.Clear();
+            roots.ToList().ForEach(DestroyNow);
             pendingStart.Clear();
             coroutines.Clear();
             pendingDestroy.Clear();
