@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using GameServerStub;
@@ -42,23 +43,25 @@ public abstract class GameTest : IDisposable
         Engine.Play(scene ? Path.Combine(AppContext.BaseDirectory, "Main.scene") : path);
     }
 
-    /// <summary>Frames of 0.1 s of game time, giving the server a moment between them.</summary>
+    /// <summary>Frames of 1/8 s of game time (exact in floats), giving the server a moment between them.</summary>
     protected void Run(float seconds)
     {
-        for (float t = 0; t < seconds; t += 0.1f) Frame();
+        for (float t = 0; t < seconds; t += 0.125f) Frame();
     }
 
     protected void Frame()
     {
         Thread.Sleep(2);
-        Engine.Step(0.1f);
+        Engine.Step(0.125f);
     }
 
-    protected void RunUntil(Func<bool> done, float seconds = 30)
+    /// <summary>Runs frames until the condition holds; the server's answers take real time, up to 10 s.</summary>
+    protected void RunUntil(Func<bool> done)
     {
-        for (float t = 0; !done(); t += 0.1f)
+        Stopwatch clock = Stopwatch.StartNew();
+        while (!done())
         {
-            Assert.True(t < seconds, "timed out");
+            Assert.True(clock.ElapsedMilliseconds < 10000, "timed out");
             Frame();
         }
     }
