@@ -172,13 +172,11 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
     {
         get
         {
-            // Reads the same PlayerPrefs key as GAMEData_JsonData, so config and game data share
-            // one stored string; each save of one overwrites what the other loads.
-            return PlayerPrefs.GetString("_GAMEData_JsonData", "");
+            return PlayerPrefs.GetString("_CONFIGData_JsonData", "");
         }
         set
         {
-            PlayerPrefs.SetString("_GAMEData_JsonData", value);
+            PlayerPrefs.SetString("_CONFIGData_JsonData", value);
         }
     }
     /// <summary>
@@ -186,8 +184,6 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
     /// </summary>
     public void CONFIGData_Init()
     {
-        // Because the key is shared, this branch is taken only when no game data has been stored
-        // either; otherwise the game-data JSON is mapped onto CONFIGData.
         if (string.IsNullOrEmpty(CONFIGData_JsonData))
         {
             _configData = new CONFIGData();

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 游戏启动: 初始化广告和统计, 没有token时先注册, 然后登录并拉取配置和游戏数据
+/// 游戏启动: 初始化广告和统计, 没有token时先注册, 然后登录并拉取配置、超级红包和游戏数据
 /// </summary>
 public class GameInit : MonoBehaviour
 {
@@ -25,6 +25,7 @@ public class GameInit : MonoBehaviour
         SingletonMonoManager<HttpTool>.Instance.WxSion(() =>
         {
             SingletonMonoManager<HttpTool>.Instance.GetWebConfigData();
+            SingletonMonoManager<HttpTool>.Instance.GetSuperHBData();
             SingletonMonoManager<HttpTool>.Instance.GetWebGameData(() =>
             {
                 SingletonMonoManager<UIManagerFramework>.Instance.Refresh(UIName.Navigation);

@@ -134,7 +134,7 @@ namespace GameServerStub
                 {
                     Requests.Add(new ReceivedRequest { Path = path, Token = token });
                 }
-                Send(response, 200, "application/vnd.android.package-archive", Apk(path));
+                SendSlowly(response, Apk(path));
                 return;
             }
 
@@ -182,9 +182,15 @@ namespace GameServerStub
             {
                 return Register(body);
             }
+            // A call without a token (the game's first calls go out before its registration is
+            // answered) is a plain failure; an unknown token is an account failure.
+            if (string.IsNullOrEmpty(token))
+            {
+                return Answer(CodeBadParam, "missing token", null);
+            }
             if (account == null)
             {
-                return Answer(CodeNoAccount, "unknown or missing token", null);
+                return Answer(CodeNoAccount, "unknown token", null);
             }
             DateTime today = DateTime.Now.Date;
             if (account.CountDay != today)
@@ -244,6 +250,11 @@ namespace GameServerStub
                 return Answer(CodeAlreadyGranted, "new-user award already granted", null);
             }
             a.NewUserAwarded = true;
+            // The new-user award carries the first ecpm; it is kept when the account has none yet.
+            if (a.FirstEcpm == 0)
+            {
+                a.FirstEcpm = Int(body, "ecpm");
+            }
             a.RemainPacket += NewUserPacket;
             a.RemainFakePacket += NewUserFakePacket;
             return Balances(a);
@@ -531,6 +542,20 @@ namespace GameServerStub
             }
             Encoding.ASCII.GetBytes("PK\u0003\u0004").CopyTo(bytes, 0);
             return bytes;
+        }
+
+        /// <summary>Sends a download in pieces over about a second, as a real download takes time and shows its progress.</summary>
+        private static void SendSlowly(HttpListenerResponse response, byte[] bytes)
+        {
+            response.ContentType = "application/vnd.android.package-archive";
+            response.ContentLength64 = bytes.Length;
+            for (int sent = 0; sent < bytes.Length; sent += 16384)
+            {
+                response.OutputStream.Write(bytes, sent, Math.Min(16384, bytes.Length - sent));
+                response.OutputStream.Flush();
+                System.Threading.Thread.Sleep(50);
+            }
+            response.Close();
         }
 
         private static void SendText(HttpListenerResponse response, int status, string text)

@@ -172,6 +172,9 @@ namespace AnyThinkAds.Api
         /// <summary>For tests: the next shown video is closed before its end, without a reward.</summary>
         public bool skipNextVideo;
 
+        /// <summary>For tests: the next shown video is clicked while it plays, before it closes.</summary>
+        public bool clickNextVideo;
+
         public void setListener(ATRewardedVideoListener listener) => this.listener = listener;
 
         public void loadVideoAd(string placementId, Dictionary<string, string> extra) =>
@@ -191,11 +194,14 @@ namespace AnyThinkAds.Api
                 return;
             }
             bool watched = !skipNextVideo;
+            bool clicked = clickNextVideo;
             skipNextVideo = false;
+            clickNextVideo = false;
             AdService.Later(
                 () => l?.onRewardedVideoAdPlayStart(placementId, info),
                 () =>
                 {
+                    if (clicked) l?.onRewardedVideoAdPlayClicked(placementId, info);
                     if (!watched) return;
                     l?.onRewardedVideoAdPlayEnd(placementId, info);
                     l?.onReward(placementId, info);
