@@ -46,7 +46,7 @@ public class BubbleRedPage : UIManagerController
                 GameDataManager.Instance.GameData.BubbleButton_CurrentNumber += 1;
 
                 //打开看视频 页面
-                GameDataManager.Instance.Award_ShwoSetDataOpenPage(1, UIName.HeavenWInYB);
+                GameDataManager.Instance.Award_ShwoSetDataOpenPage(1, UIName.HeavenLikeAWindfall);
 
                 // The page closes only from the callback, so if the callback never fires the page
                 // stays open.
