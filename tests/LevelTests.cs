@@ -211,7 +211,7 @@ public class LevelTests : GameTest
     static string PathOf(WrodPrefabs word)
     {
         Transform cell = word.transform.parent;
-        return $"Canvas/GameBG/phraseBG/BG(Clone)[{cell.parent.Cast<Transform>().ToList().IndexOf(cell)}]/Word(Clone)";
+        return $"Canvas/GameBG/phraseBG/BG(Clone)[{Enumerable.Range(0, cell.parent.childCount).First(i => cell.parent.GetChild(i) == cell)}]/Word(Clone)";
     }
 
     [Fact]

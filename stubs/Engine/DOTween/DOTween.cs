@@ -8,7 +8,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum RotateMode { Fast, FastBeyond360 }
+    public enum RotateMode { FastBeyond360 }
 
     public abstract class Tween
     {
@@ -117,7 +117,7 @@ namespace DG.Tweening
                 new Vector3(target.localPosition.x, endValue, target.localPosition.z), duration));
 
         /// <summary>FastBeyond360 turns all the way to the given angles, past 360 degrees.</summary>
-        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) =>
+        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode) =>
             DOTween.Play(new Tweener(target, () => target.eulerAngles, v => target.eulerAngles = v, endValue, duration));
     }
 }

@@ -6,7 +6,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         internal object target;
         internal Type type;
@@ -62,8 +62,6 @@ namespace UnityEngine
         public T Get<T>(string fieldName) => (T)Wrap(Read(target, fieldName), typeof(T));
 
         public T GetStatic<T>(string fieldName) => (T)Wrap(Read(null, fieldName), typeof(T));
-
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

@@ -62,9 +62,9 @@ namespace UnityEngine.EventSystems
         }
     }
 
-    public enum EventTriggerType { PointerDown, PointerUp, PointerClick }
+    public enum EventTriggerType { PointerDown, PointerUp }
 
-    public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler
+    public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     {
         public class TriggerEvent : UnityEvent<BaseEventData> { }
 
@@ -83,6 +83,5 @@ namespace UnityEngine.EventSystems
 
         public void OnPointerDown(PointerEventData eventData) => Run(EventTriggerType.PointerDown, eventData);
         public void OnPointerUp(PointerEventData eventData) => Run(EventTriggerType.PointerUp, eventData);
-        public void OnPointerClick(PointerEventData eventData) => Run(EventTriggerType.PointerClick, eventData);
     }
 }

@@ -12,8 +12,6 @@ namespace UnityEngine.Events
         private UnityAction listeners;
 
         public void AddListener(UnityAction call) => listeners += call;
-        public void RemoveListener(UnityAction call) => listeners -= call;
-        public void RemoveAllListeners() => listeners = null;
         public void Invoke() => listeners?.Invoke();
     }
 
@@ -22,8 +20,6 @@ namespace UnityEngine.Events
         private UnityAction<T0> listeners;
 
         public void AddListener(UnityAction<T0> call) => listeners += call;
-        public void RemoveListener(UnityAction<T0> call) => listeners -= call;
-        public void RemoveAllListeners() => listeners = null;
         public void Invoke(T0 arg0) => listeners?.Invoke(arg0);
     }
 }

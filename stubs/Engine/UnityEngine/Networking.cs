@@ -62,7 +62,7 @@ namespace UnityEngine.Networking
         }
     }
 
-    public class UnityWebRequest : IDisposable
+    public class UnityWebRequest
     {
         private readonly Dictionary<string, string> requestHeaders = new Dictionary<string, string>();
         private Exchange exchange;
@@ -71,7 +71,6 @@ namespace UnityEngine.Networking
         public string method;
         public UploadHandler uploadHandler;
         public DownloadHandler downloadHandler;
-        public CertificateHandler certificateHandler;
 
         public UnityWebRequest(string url) : this(url, "GET") { }
 
@@ -102,8 +101,6 @@ namespace UnityEngine.Networking
         public string error => isDone ? exchange.error : null;
 
         public string GetResponseHeader(string name) => isDone && exchange.headers.TryGetValue(name, out string v) ? v : null;
-
-        public void Dispose() { }
     }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation

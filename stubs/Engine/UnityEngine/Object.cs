@@ -31,11 +31,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) => Runtime.Destroy(obj);
 
-        public static void Destroy(Object obj, float t) => Runtime.Destroy(obj);
-
         public static void DontDestroyOnLoad(Object target) { }
-
-        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Runtime.Instantiate(original, parent);
 
@@ -62,10 +58,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
 
         public Transform transform { get; }
-
-        public GameObject() : this("New Game Object") { }
-
-        public GameObject(string name) : this(name, new Type[0]) { }
 
         public GameObject(string name, params Type[] components) : this(name, true)
         {
@@ -117,13 +109,11 @@ namespace UnityEngine
 
         public Transform transform => gameObject.transform;
 
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
 
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
     }
 
     public class Behaviour : Component
@@ -148,12 +138,9 @@ namespace UnityEngine
 
         public void StopCoroutine(string methodName) => Runtime.StopCoroutines(c => c.owner == this && c.methodName == methodName);
 
-        public void StopAllCoroutines() => Runtime.StopCoroutines(c => c.owner == this);
-
-        public static void print(object message) => Debug.Log(message);
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -162,20 +149,7 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
         public Vector3 localEulerAngles;
 
-        public Transform parent { get => parentTransform; set => SetParent(value); }
-
-        public void SetParent(Transform parent) => SetParent(parent, true);
-
-        public void SetParent(Transform parent, bool worldPositionStays)
-        {
-            bool was = gameObject.activeInHierarchy;
-            if (parentTransform != null) parentTransform.children.Remove(this);
-            else Runtime.roots.Remove(gameObject);
-            parentTransform = parent;
-            if (parent != null) parent.children.Add(this);
-            else if (gameObject.inScene) Runtime.roots.Add(gameObject);
-            Runtime.ActiveChanged(gameObject, was);
-        }
+        public Transform parent => parentTransform;
 
         public int childCount => children.Count;
 
@@ -200,8 +174,6 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles { get => localEulerAngles; set => localEulerAngles = value; }
-
-        public IEnumerator GetEnumerator() => children.GetEnumerator();
     }
 
     public sealed class RectTransform : Transform

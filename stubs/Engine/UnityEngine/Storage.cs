@@ -37,8 +37,6 @@ namespace UnityEngine
             Save();
         }
 
-        public static bool HasKey(string key) => Data.ints.ContainsKey(key) || Data.strings.ContainsKey(key);
-
         public static void Save()
         {
             Directory.CreateDirectory(Engine.DataPath);

@@ -21,10 +21,7 @@ namespace UnityEngine.UI
         public float fillAmount = 1;
     }
 
-    public class Selectable : MonoBehaviour
-    {
-        public bool interactable = true;
-    }
+    public class Selectable : MonoBehaviour { }
 
     /// <summary>onClick runs only for an enabled Button on an active object.</summary>
     public sealed class Button : Selectable, IPointerClickHandler
@@ -35,7 +32,7 @@ namespace UnityEngine.UI
 
         public void OnPointerClick(PointerEventData eventData)
         {
-            if (isActiveAndEnabled && interactable) onClick.Invoke();
+            if (isActiveAndEnabled) onClick.Invoke();
         }
     }
 
@@ -64,20 +61,15 @@ namespace UnityEngine.UI
 
         public void OnPointerClick(PointerEventData eventData)
         {
-            if (!isActiveAndEnabled || !interactable) return;
-            if (group != null && on && !group.allowSwitchOff) return;
+            if (!isActiveAndEnabled || group != null && on) return;
             isOn = !isOn;
         }
     }
 
-    public sealed class ToggleGroup : MonoBehaviour
-    {
-        public bool allowSwitchOff;
-    }
+    public sealed class ToggleGroup : MonoBehaviour { }
 
     public sealed class Slider : Selectable
     {
-        public float minValue;
         public float maxValue = 1;
         public float value;
     }
