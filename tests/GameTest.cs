@@ -25,7 +25,29 @@ public abstract class GameTest : IDisposable
         Environment.SetEnvironmentVariable("UNITY_URL_MAP", null);
     }
 
+    protected const string Nav = "Canvas/Navigation(Clone)";
+    protected const string StartButton = Nav + "/Navigation_StartGameBG/StartGameButton";
+    protected const string Award = "Canvas/GetAwardPage_verify(Clone)";
+    protected const string Tray = "Canvas/GameBG/SelectWordBG";
+
     protected GameDataManager Data => SingletonMonoManager<GameDataManager>.Instance;
+
+    protected static WordGameManager Game => Engine.Find("Canvas/GameBG").GetComponent<WordGameManager>();
+
+    protected static string Message => TextOf("Canvas/GlobalMessage(Clone)/messageText");
+
+    /// <summary>Taps the tray character that the selected blank wants, or one it does not.</summary>
+    protected void Answer(bool right = true)
+    {
+        Transform tray = Engine.Find(Tray).transform;
+        string wanted = Game.selectedWord.resultWord;
+        for (int i = 0; i < tray.childCount; i++)
+            if ((tray.GetChild(i).GetComponent<WrodPrefabs>().currentWord == wanted) == right)
+            {
+                Click($"{Tray}/Word(Clone)[{i}]");
+                return;
+            }
+    }
 
     protected void StartServer(ServerSettings settings = null)
     {

@@ -5,26 +5,7 @@ using Xunit;
 /// <summary>Playing a level to its end and reward, and stamina.</summary>
 public class LevelTests : GameTest
 {
-    const string Nav = "Canvas/Navigation(Clone)";
-    const string StartButton = Nav + "/Navigation_StartGameBG/StartGameButton";
-    const string Tray = "Canvas/GameBG/SelectWordBG";
-
-    WordGameManager Game => Engine.Find("Canvas/GameBG").GetComponent<WordGameManager>();
-
     int TrayCount => Engine.Find(Tray).transform.childCount;
-
-    /// <summary>Taps the tray character that the selected blank wants, or one it does not.</summary>
-    void Answer(bool right = true)
-    {
-        Transform tray = Engine.Find(Tray).transform;
-        string wanted = Game.selectedWord.resultWord;
-        for (int i = 0; i < tray.childCount; i++)
-            if ((tray.GetChild(i).GetComponent<WrodPrefabs>().currentWord == wanted) == right)
-            {
-                Click($"{Tray}/Word(Clone)[{i}]");
-                return;
-            }
-    }
 
     void StartLevel()
     {
@@ -85,7 +66,7 @@ public class LevelTests : GameTest
         blank = Game.selectedWord;
         Click("Canvas/GameBG/hitButton");
         Assert.Equal(WordBG.Selectde, blank.wordCurrentyState);
-        Assert.Equal("今日提示次数已用完,请明日再来!", TextOf("Canvas/GlobalMessage(Clone)/messageText"));
+        Assert.Equal("今日提示次数已用完,请明日再来!", Message);
     }
 
     [Fact]
@@ -98,12 +79,12 @@ public class LevelTests : GameTest
         Answer();
         Assert.True(Shown("Canvas/LevelOverEffect(Clone)"));
         Run(1.5f);
-        Assert.Equal("+5", TextOf("Canvas/GetAwardPage_verify(Clone)/hbText"));
+        Assert.Equal("+5", TextOf(Award + "/hbText"));
         Assert.Equal("第2关", TextOf(Nav + "/NavigationUP/showLevel"));
         Assert.Equal(1, Data.Task_Data_ArrList[6].currentNumber);
         RunUntil(() => server.Requests.Exists(r => r.Path == "ad/fpacket"));
 
-        Click("Canvas/GetAwardPage_verify(Clone)/getButton");
+        Click(Award + "/getButton");
         Assert.True(Shown("Canvas/PassALevel(Clone)"));
         Assert.Equal(Data.GetTextShowLevelGetMoney(), TextOf("Canvas/PassALevel(Clone)/upPage/bodyText"));
         Run(1.5f);
@@ -125,16 +106,16 @@ public class LevelTests : GameTest
         Assert.Equal(4, TrayCount);
         for (int i = 0; i < 4; i++) Answer();
         Run(1.5f);
-        Click("Canvas/GetAwardPage_verify(Clone)/getButton");
+        Click(Award + "/getButton");
         Run(1.5f);
         Click("Canvas/PassALevel(Clone)/upPage/continueButton");
         const string page = "Canvas/CustomsClearanceRedEnvelopes(Clone)";
         Click(page + "/getButton");
         Run(1);
         Assert.False(Shown(page));
-        RunUntil(() => TextOf("Canvas/GetAwardPage_verify(Clone)/hbText") == "+1000");
-        Assert.Equal("+300", TextOf("Canvas/GetAwardPage_verify(Clone)/ybText"));
-        Click("Canvas/GetAwardPage_verify(Clone)/getButton");
+        RunUntil(() => TextOf(Award + "/hbText") == "+1000");
+        Assert.Equal("+300", TextOf(Award + "/ybText"));
+        Click(Award + "/getButton");
 
         Click(StartButton);
         Run(0.5f);

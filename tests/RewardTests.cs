@@ -7,8 +7,6 @@ using Xunit;
 /// <summary>The home screen's reward features, tasks, withdrawal and the new-user guide's award, against the server stand-in.</summary>
 public class RewardTests : GameTest
 {
-    const string Nav = "Canvas/Navigation(Clone)";
-    const string Award = "Canvas/GetAwardPage_verify(Clone)";
     const string Bubbles = "Canvas/BubbleButtonManager/Bubbles";
     const string Wheel = "Canvas/LuckySlyderAdventures(Clone)";
     const string TapHB = "Canvas/ContinuousClickHBBG/ContinuousClickHB";
@@ -16,8 +14,6 @@ public class RewardTests : GameTest
     const string WD = "Canvas/WithdrawDeposit(Clone)";
 
     UIManagerFramework UI => SingletonMonoManager<UIManagerFramework>.Instance;
-
-    static string Message => TextOf("Canvas/GlobalMessage(Clone)/messageText");
 
     static int BubbleCount => Engine.Find(Bubbles).transform.childCount;
 
@@ -256,13 +252,10 @@ public class RewardTests : GameTest
     {
         StartOnline();
         Assert.Equal(1, NewUserGuide.nextNumber);
-        Click(Nav + "/Navigation_StartGameBG/StartGameButton");
+        Click(StartButton);
         Click("Canvas/NewUserGuide(Clone)/mask");
         Assert.Equal(2, NewUserGuide.nextNumber);
-        WordGameManager game = Engine.Find("Canvas/GameBG").GetComponent<WordGameManager>();
-        Transform tray = Engine.Find("Canvas/GameBG/SelectWordBG").transform;
-        int right = Enumerable.Range(0, tray.childCount).First(i => tray.GetChild(i).GetComponent<WrodPrefabs>().currentWord == game.selectedWord.resultWord);
-        Click($"Canvas/GameBG/SelectWordBG/Word(Clone)[{right}]");
+        Answer();
         Click("Canvas/NewUserGuide(Clone)/mask");
         Assert.False(Shown("Canvas/NewUserGuide(Clone)"));
 

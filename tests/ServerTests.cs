@@ -12,14 +12,10 @@ using Xunit;
 /// </summary>
 public class ServerTests : GameTest, IDisposable
 {
-    const string Nav = "Canvas/Navigation(Clone)";
     const string RedPacket = Nav + "/NavigationUP/showRedPage";
     const string Ingots = Nav + "/NavigationUP/Lngot";
     const string Level = Nav + "/NavigationUP/showLevel";
     const string OnlineAward = Nav + "/NavigationDown/OnLineAward";
-    const string Award = "Canvas/GetAwardPage_verify(Clone)";
-    const string Message = "Canvas/GlobalMessage(Clone)/messageText";
-    const string Tray = "Canvas/GameBG/SelectWordBG";
     const string Update = "Canvas/VersionUpDating(Clone)";
     const string Abnormal = "Canvas/AbnormalAccount(Clone)";
     const string Apk = "https://gameapi.example/download/game.apk";
@@ -62,7 +58,7 @@ public class ServerTests : GameTest, IDisposable
         Play();
         RunUntil(() =>
         {
-            Assert.NotEqual("账户异常!", TextOf(Message));
+            Assert.NotEqual("账户异常!", Message);
             return HttpTool.ISUpWebData && Logged("WEB_HTTP_ConfigData");
         });
         Run(0.5f);
@@ -71,16 +67,9 @@ public class ServerTests : GameTest, IDisposable
     /// <summary>Plays the first level to its reward page, tapping for each blank the character it wants.</summary>
     void PassLevel()
     {
-        Click(Nav + "/Navigation_StartGameBG/StartGameButton");
+        Click(StartButton);
         Run(0.5f);
-        WordGameManager game = Engine.Find("Canvas/GameBG").GetComponent<WordGameManager>();
-        for (int blank = 0; blank < 3; blank++)
-        {
-            Transform tray = Engine.Find(Tray).transform;
-            int i = Enumerable.Range(0, tray.childCount).Select(tray.GetChild).Where(t => t.gameObject.activeSelf).ToList()
-                .FindIndex(t => t.GetComponent<WrodPrefabs>().currentWord == game.selectedWord.resultWord);
-            Click($"{Tray}/Word(Clone)[{i}]");
-        }
+        for (int blank = 0; blank < 3; blank++) Answer();
         RunUntil(() => Shown(Award));
     }
 
@@ -220,14 +209,14 @@ public class ServerTests : GameTest, IDisposable
         StartServer(new ServerSettings { VideoLimit = 0 });
         StartGame();
         WatchOnlineAwardVideo(hb: "+0");
-        RunUntil(() => TextOf(Message) == "激励视频已经达到每日观看上限!");
+        RunUntil(() => Message == "激励视频已经达到每日观看上限!");
         Assert.False(Data.GameData.IsLoadReward);
         Click(Award + "/getButton");
 
         Click(Nav + "/NavigationUP/addVitButton");
         Click("Canvas/VitAddPage(Clone)/upPage/lookVideoGetVit");
         Run(1);
-        Assert.Equal("激励视频已经达到每日观看上限!", TextOf(Message));
+        Assert.Equal("激励视频已经达到每日观看上限!", Message);
         Assert.False(Shown("Canvas/VitAddPage_Verify(Clone)"));
         Assert.Single(VideoEvents());
 
@@ -298,7 +287,7 @@ public class ServerTests : GameTest, IDisposable
         StartServer(new ServerSettings { Refused = { "standin-android-id" } });
         Play();
         RunUntil(() => Shown(Abnormal));
-        Assert.Equal("账户异常!", TextOf(Message));
+        Assert.Equal("账户异常!", Message);
         Assert.Equal("账户异常,已被限制使用!", TextOf(Abnormal + "/messageText"));
         Run(1);
         Assert.Equal("", GameDataManager.WXData.TOKEN);
@@ -317,7 +306,7 @@ public class ServerTests : GameTest, IDisposable
         lock (server.Lock) server.Accounts.Clear();
         WatchOnlineAwardVideo(hb: "+0");
         RunUntil(() => Logged("奖励返回"));
-        Assert.Equal("账户异常!", TextOf(Message));
+        Assert.Equal("账户异常!", Message);
         Click(Award + "/getButton");
         Assert.Equal("0元", TextOf(RedPacket));
         Assert.Equal("0", TextOf(Ingots));

@@ -4,8 +4,6 @@ using Xunit;
 /// <summary>The start to the home screen, the bottom bar, the agreement pages and global messages.</summary>
 public class StartTests : GameTest
 {
-    const string Nav = "Canvas/Navigation(Clone)";
-
     UIManagerFramework UI => SingletonMonoManager<UIManagerFramework>.Instance;
 
     [Fact]
@@ -61,11 +59,11 @@ public class StartTests : GameTest
         Play();
         Run(0.5f);
         UI.ShowGlobalMessage("今日元宝已领取");
-        Assert.Equal("今日红包已领取", TextOf("Canvas/GlobalMessage(Clone)/messageText"));
+        Assert.Equal("今日红包已领取", Message);
         Run(1.5f);
         UI.ShowGlobalMessage("再来一次");
         Run(1.5f);
-        Assert.Equal("再来一次", TextOf("Canvas/GlobalMessage(Clone)/messageText"));
+        Assert.Equal("再来一次", Message);
         Run(1);
         Assert.False(Shown("Canvas/GlobalMessage(Clone)"));
     }
