@@ -31,13 +31,15 @@ namespace UnityEngine.Networking
             return url;
         }
 
+        /// <summary>The address is mapped when the game sends the request, not when the request leaves.</summary>
         public Exchange(string url, string method, byte[] upload, Dictionary<string, string> requestHeaders)
         {
+            string target = Map(url);
             Task.Run(async () =>
             {
                 try
                 {
-                    Uri uri = new Uri(Map(url));
+                    Uri uri = new Uri(target);
                     if (!uri.IsLoopback) throw new HttpRequestException("Cannot resolve destination host");
                     HttpRequestMessage request = new HttpRequestMessage(new HttpMethod(method), uri);
                     if (upload != null) request.Content = new ByteArrayContent(upload);
