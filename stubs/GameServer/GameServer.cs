@@ -134,7 +134,7 @@ namespace GameServerStub
                 {
                     Requests.Add(new ReceivedRequest { Path = path, Token = token });
                 }
-                SendSlowly(response, Apk(path));
+                SendSlowly(response, new byte[300 * 1024]);
                 return;
             }
 
@@ -527,24 +527,7 @@ namespace GameServerStub
             return AESTool.Encrypte(json).Replace("+", "-").Replace("/", "_");
         }
 
-        /// <summary>A generated "APK" of 300 KB, its bytes derived from the requested path.</summary>
-        private static byte[] Apk(string path)
-        {
-            byte[] bytes = new byte[300 * 1024];
-            int seed = 0;
-            foreach (char c in path)
-            {
-                seed = seed * 31 + c;
-            }
-            for (int i = 0; i < bytes.Length; i++)
-            {
-                bytes[i] = (byte)(seed + i * 7 + (i >> 10));
-            }
-            Encoding.ASCII.GetBytes("PK\u0003\u0004").CopyTo(bytes, 0);
-            return bytes;
-        }
-
-        /// <summary>Sends a download in pieces over about a second, as a real download takes time and shows its progress.</summary>
+        /// <summary>Sends a download (a blank "APK" of 300 KB) in pieces over about a second, as a real download takes time and shows its progress.</summary>
         private static void SendSlowly(HttpListenerResponse response, byte[] bytes)
         {
             response.ContentType = "application/vnd.android.package-archive";
@@ -560,13 +543,9 @@ namespace GameServerStub
 
         private static void SendText(HttpListenerResponse response, int status, string text)
         {
-            Send(response, status, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(text));
-        }
-
-        private static void Send(HttpListenerResponse response, int status, string contentType, byte[] bytes)
-        {
+            byte[] bytes = Encoding.UTF8.GetBytes(text);
             response.StatusCode = status;
-            response.ContentType = contentType;
+            response.ContentType = "text/plain; charset=utf-8";
             response.ContentLength64 = bytes.Length;
             response.OutputStream.Write(bytes, 0, bytes.Length);
             response.Close();
