@@ -657,9 +657,6 @@ public class HttpTool : SingletonMonoManager<HttpTool>, BaseInit
             SingletonMonoManager<HttpTool>.Instance.GetSuperAward();
             int ingotMoney = int.Parse(data["data"]["reward"].ToString());
             int hbMoney = int.Parse(data["data"]["fake_packet"].ToString());
-            // The first callback argument is always 0 here. Only the second value reaches the
-            // caller.
-            hbMoney = 0;
 
             Debug.Log("本次看激励视频返回的奖励是 : HB:" + hbMoney.ToString() + "   YB: " + ingotMoney.ToString());
             SingletonMonoManager<GameDataManager>.Instance.UserData.RewardTodayCount = int.Parse(data["data"]["reward_today_count"].ToString());

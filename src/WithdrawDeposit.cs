@@ -148,7 +148,7 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
             }
            
             int TextPrice = 1;
-            switch (float.Parse(ml[RedPageSelectID].getmoneyNumber))
+            switch (float.Parse(Lng[LngotSelectID].moneyNum))
             {
 
                 case 0.3f:

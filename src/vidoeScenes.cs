@@ -235,7 +235,7 @@ public class vidoeScenes : X1Manager
 
             // Reset before the reload, so the next close requires a new full watch.
             isGetRew = false;
-            SingletonMonoManager<GameDataManager>.Instance.Task_AddCompleteNum(1);
+            SingletonMonoManager<GameDataManager>.Instance.Task_AddCompleteNum(0);
             SingletonMonoManager<UIManagerFramework>.Instance.Refresh(UIName.TaskPage);
             SingletonMonoManager<ATSDKManager>.Instance.ShowRewardIsAward();
             // Must stay last, since loadVideo replaces trace_id, which was used above.

@@ -120,7 +120,7 @@ public class RewardTests : GameTest
         TakeAward("+1000", "+300");
         Click(Nav + "/superHB/superButton");
         Click("Canvas/SuperHBPage(Clone)/getawardButton");
-        TakeAward("+0", "+2500");
+        TakeAward("+8000", "+2500");
         Assert.False(Shown("Canvas/SuperHBPage(Clone)"));
         RunUntil(() => !Shown(Nav + "/superHB"));
         Assert.Equal(300 + 300 + 2500, Data.UserData.LngotMoney);
@@ -175,6 +175,7 @@ public class RewardTests : GameTest
 
         Click(Nav + "/NavigationDown/Task");
         Assert.Equal("看视频今日可以领取10次奖励", TextOf(Tasks + "[0]/taskMessage"));
+        Assert.Equal("1/10", TextOf(Tasks + "[0]/taskProgress"));
         Assert.Equal("今日累计看视频1次可领取奖励", TextOf(Tasks + "[1]/taskMessage"));
         Assert.Equal("1/1", TextOf(Tasks + "[1]/taskProgress"));
         Assert.Equal("领取", TextOf(Tasks + "[1]/getAward/getAwardText"));
@@ -218,11 +219,13 @@ public class RewardTests : GameTest
 
         Click(WD + "/getLngotButton");
         Assert.Equal("红包数量不足!", Message); // GlobalMessage writes 元宝 as 红包
-        // An account holding 0.3 yuan of ingots.
+        // An account holding 0.3 yuan of ingots, with the 1 yuan red-packet tier selected.
         lock (server.Lock) Account.RemainPacket = 3000;
         Data.UserData.LngotMoney = 3000;
+        Click(WD + "/redtoggleParent/RedMoney(Clone)[10]");
         Click(WD + "/getLngotButton");
         RunUntil(() => Message == "提现成功!" && Data.UserData.LngotMoney == 0);
+        lock (server.Lock) Assert.Equal(1, Account.Withdrawals.Last().ItemId);
 
         Click(WD + "/WithdrawRecordButton");
         RunUntil(() => Shown("Canvas/WithdrawRecord(Clone)/ARecordParent/AWithdrawRecord(Clone)[1]"));
