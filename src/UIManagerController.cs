@@ -58,7 +58,8 @@ public abstract class UIManagerController : MonoBehaviour, IUIMethod
     {
         if (ATSDKManager.feedShow != null)
         {
-            StopCoroutine(ATSDKManager.feedShow);
+            // Stopped on ATSDKManager, which started it.
+            SingletonMonoManager<ATSDKManager>.Instance.StopCoroutine(ATSDKManager.feedShow);
             ATSDKManager.feedShow = null;
         }
     }
@@ -109,7 +110,8 @@ public abstract class UIManagerController : MonoBehaviour, IUIMethod
         // has no effect.
         if (SingletonMonoManager<UIManagerFramework>.Instance.showInCor != null)
         {
-            StopCoroutine(SingletonMonoManager<UIManagerFramework>.Instance.showInCor);
+            // Stopped on UIManagerFramework, which started it.
+            SingletonMonoManager<UIManagerFramework>.Instance.StopCoroutine(SingletonMonoManager<UIManagerFramework>.Instance.showInCor);
             SingletonMonoManager<UIManagerFramework>.Instance.showInCor = null;
         }
     }

@@ -132,7 +132,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName) =>
             Runtime.StartCoroutine(this, (IEnumerator)Runtime.Call(this, methodName), methodName);
 
-        public void StopCoroutine(Coroutine routine) => Runtime.StopCoroutines(c => c == routine);
+        public void StopCoroutine(Coroutine routine) => Runtime.StopCoroutines(c => c.owner == this && c == routine);
 
         public void StopCoroutine(IEnumerator routine) => Runtime.StopCoroutines(c => c.owner == this && c.root == routine);
 

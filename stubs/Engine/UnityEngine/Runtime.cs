@@ -34,7 +34,7 @@ namespace UnityEngine
         /// <summary>Ends the play session: every object of the scene is destroyed.</summary>
         internal static void Reset()
         {
-            roots.ToList().ForEach(DestroyNow);
+            roots.ToList().ForEach(o => DestroyNow(o));
             pendingStart.Clear();
             coroutines.Clear();
             pendingDestroy.Clear();
@@ -210,7 +210,7 @@ namespace UnityEngine
                 if (!c.stopped && Ready(c)) Advance(c);
             }
             coroutines.RemoveAll(c => c.stopped || c.finished);
-            foreach (Object o in pendingDestroy.ToList()) DestroyNow(o);
+            foreach (Object o in pendingDestroy.ToList()) DestroyNow(o, true);
             pendingDestroy.Clear();
         }
 
@@ -221,9 +221,13 @@ namespace UnityEngine
             if (obj != null && !pendingDestroy.Contains(obj)) pendingDestroy.Add(obj);
         }
 
-        static void DestroyNow(Object obj)
+        /// <summary>A Destroy during play first calls OnDestroy on the awoken scripts that go; the end of a play session does not.</summary>
+        static void DestroyNow(Object obj, bool inPlay = false)
         {
             if (obj.destroyed) return;
+            if (inPlay)
+                foreach (Component c in obj is GameObject g ? Tree(g).SelectMany(o => o.components).ToList() : new List<Component> { (Component)obj })
+                    if (c is MonoBehaviour mb && mb.awoken) Call(mb, "OnDestroy");
             if (obj is Component component)
             {
                 component.destroyed = true;
