@@ -5,8 +5,8 @@ using UnityEngine;
 public class BubbleButtonManager : MonoBehaviour
 {
     /// <summary>
-    /// Static, so the count is shared across instances and scene loads; each bubble's click
-    /// decrements it.
+    /// Static, so the count is shared across instances and scene loads; each bubble decrements it
+    /// when it is destroyed, and a destroyed manager gives back the spawns still waiting.
     /// </summary>
     public static int buttonCurrentNumber;
 
@@ -17,6 +17,11 @@ public class BubbleButtonManager : MonoBehaviour
     public static System.Action CreatBubbleButton_Action;
 
     int count;
+
+    /// <summary>
+    /// 已计数 还在等待生成的气泡
+    /// </summary>
+    int pending;
 
     public void Awake()
     {
@@ -51,8 +56,15 @@ public class BubbleButtonManager : MonoBehaviour
             {
                 timeCD = GetimeCD();
             }
+            pending++;
             StartCoroutine(CreatBubbleButton(timeCD));
         }
+    }
+
+    private void OnDestroy()
+    {
+        // The waiting spawns end with this manager, so their places in the count are given back.
+        buttonCurrentNumber -= pending;
     }
 
     public float GetimeCD()/*获取冷却时间*/
@@ -72,6 +84,7 @@ public class BubbleButtonManager : MonoBehaviour
     IEnumerator CreatBubbleButton(float time)
     {
         yield return new WaitForSeconds(time);
+        pending--;
         GameObject go=  Instantiate(Resources.Load<GameObject>("BubbleRedPageButton_/BubbleRedPageButton"), parent);
     }
 }

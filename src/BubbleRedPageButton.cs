@@ -16,14 +16,20 @@ public class BubbleRedPageButton : MonoBehaviour
         buttonBubble.onClick.AddListener(() =>
         {
             SingletonMonoManager<UIManagerFramework>.Instance.ShowUI(UIName.BubbleRedPage);
-            // Decrements before destroy so the manager can spawn a replacement.
-            BubbleButtonManager.buttonCurrentNumber--;
             // Unsubscribed before destroy so the manager's event doesn't call into a destroyed
-            // object; bubbles destroyed other ways stay subscribed.
+            // object.
             SingletonMonoManager<UIManagerFramework>.Instance.showHeadAnimator -= ShowHead;
             Destroy(gameObject);
         });
         SingletonMonoManager<UIManagerFramework>.Instance.showHeadAnimator += ShowHead;
+    }
+
+    private void OnDestroy()
+    {
+        // However the bubble goes (its click, the scene or its manager), it frees its place so the
+        // manager can spawn a replacement, and it leaves the head event.
+        BubbleButtonManager.buttonCurrentNumber--;
+        SingletonMonoManager<UIManagerFramework>.Instance.showHeadAnimator -= ShowHead;
     }
 
     public void ShowHead()

@@ -260,7 +260,17 @@ public class Navigation : UIManagerController
     /// </summary>
     public override void Close()
     {
+        // Deactivating ends the stamina and online countdowns, so their handles are cleared and
+        // ShowPage starts them again.
+        timeAddVit = null;
+        onLine = null;
         gameObject.SetActive(false);
+    }
+
+    private void OnDestroy()
+    {
+        // The stamina loop ends with this page, so the next Navigation starts its own.
+        timeAddVit = null;
     }
 
     /// <summary>
@@ -308,7 +318,7 @@ public class Navigation : UIManagerController
             {
                 // At the cap, the countdown is reloaded, the timer text is cleared and the loop
                 // stops. timeAddVit is static, so clearing it lets any Navigation restart the
-                // loop.
+                // loop; Close and OnDestroy clear it too, as the loop ends with the page.
                 timeCD = GameDataManager.Instance.ConfigData.Vit_AddTimeLong;
                 if (string.IsNullOrWhiteSpace(showAddVitTime.text) == false)
                 {
@@ -339,6 +349,11 @@ public class Navigation : UIManagerController
     /// </summary>
     public override void ShowPage()
     {
+        OpenAddVit();
+        if (GameDataManager.Instance.onlineAwardTime > 0)
+        {
+            OpneLineDownTime();
+        }
         startGame_Obj.SetActive(true);
         NavigationdownAni.Play("Open", 0, 0f);
         pluginAni.Play("DownAni_PluginOpen", 0, 0f);
