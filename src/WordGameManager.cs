@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
@@ -280,7 +281,7 @@ public class WordGameManager : MonoBehaviour
                 List<string> arr = wordList[i]; //每个词组
 
                 // Called once per idiom, so consecutive idioms alternate between horizontal and
-                // vertical.
+                // vertical, unless a crossing below turns one.
                 GetAddXY(out xAdd, out yAdd); //如果是有共同字符得， 这个就是默认的X, Y
 
                 // Only the first already-placed character is used as the crossing.
@@ -298,6 +299,14 @@ public class WordGameManager : MonoBehaviour
                 // idiom starting at (3,5) puts j=2 at (3,3).
                 if (elementIndex == -1) //代表 数组的第一个是不会重复的
                 {
+                    // A later idiom that crosses none is laid beside every placed cell, so it
+                    // shares none: a vertical one right of them, a horizontal one below them.
+                    if (i > 0)
+                    {
+                        List<WoredPostion> placed = preListPos.SelectMany(p => p).ToList();
+                        column = xAdd == 0 ? placed.Max(p => p.x) + 2 : placed.Min(p => p.x);
+                        row = xAdd == 0 ? placed.Max(p => p.y) : placed.Min(p => p.y) - 2;
+                    }
                     for (int j = 0; j < arr.Count; j++) //代表 数组的分子
                     {
                         if (j == 0)//第一个元素 ，不管重复不重复， 以Pos传入字典保存
@@ -334,6 +343,14 @@ public class WordGameManager : MonoBehaviour
                     // and the others are placed by their distance from its index.
                     int resultX = wordPos[arr[elementIndex]][0].x;
                     int resultY = wordPos[arr[elementIndex]][0].y;
+                    // The idiom runs across the one that holds the shared cell, so it turns when
+                    // that idiom was laid in the direction of this turn.
+                    List<WoredPostion> crossed = preListPos.Find(p => p.Exists(q => q.x == resultX && q.y == resultY));
+                    if ((crossed[0].x == crossed[1].x) == (xAdd == 0))
+                    {
+                        xAdd = 1 - xAdd;
+                        yAdd = -1 - yAdd;
+                    }
                     for (int num = 0; num < arr.Count; num++)
                     {
                         if (num != elementIndex)

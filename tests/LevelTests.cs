@@ -200,6 +200,11 @@ public class LevelTests : GameTest
     {
         StartLevel();
         JsonLevelData levels = CYLevelData.GetAllLevelData();
+        int gameLevels = levels.level.Count;
+        // Beside the game's levels: one whose last idiom crosses none, one whose third crosses the first.
+        levels.level.Add(new System.Collections.Generic.List<string> { "画龙点睛", "龙飞凤舞", "舞文弄墨", "春暖花开" });
+        levels.level.Add(new System.Collections.Generic.List<string> { "画龙点睛", "龙飞凤舞", "点石成金" });
+        Game.levelData = levels;
         for (int round = 0; round < 40; round++)
         {
             foreach (PostionXY cell in Game.pos_Arr)
@@ -217,7 +222,9 @@ public class LevelTests : GameTest
                 Assert.All(Game.leve.preListPos[i], p => Assert.InRange(p.y, 0, 8));
                 Assert.Equal(idioms[i], string.Concat(Game.leve.preListPos[i].Select(p => Game.pos_Arr[p.x, p.y].transform.GetChild(0).GetComponent<WrodPrefabs>().resultWord)));
             }
-            Assert.Equal(idioms.Count * 3 + 1, Game.pos_Arr.Cast<PostionXY>().Count(cell => cell.transform.childCount == 1));
+            Assert.DoesNotContain(Game.pos_Arr.Cast<PostionXY>(), cell => cell.transform.childCount > 1);
+            if (Data.GameData.LevelCurrentNum < gameLevels)
+                Assert.Equal(idioms.Count * 3 + 1, Game.pos_Arr.Cast<PostionXY>().Count(cell => cell.transform.childCount == 1));
             Assert.Equal(idioms.Count, Game.fillingInWords_Arr.Select(w => w.resultWord).Distinct().Count());
         }
     }
