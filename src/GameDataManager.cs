@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using LitJson;
 public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
@@ -55,7 +56,7 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
         set
         {
             _configData = value;
-            GAMEData_Save();
+            CONFIGData_Save();
         }
     }
     #endregion
@@ -329,9 +330,11 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
         // only tier 0 has one (3).
         if (targetLevel1 != 0)
             return targetLevel1;
-        int Money_FirstEcpm = UserData.FristEcpm;
-        int Money_NeedMoney = (int)(float.Parse(GetMoneyOrLevel_ArrData[id].getmoneyNumber ) * 10000);//提现目标金额
-        float Money_LevelFactor = float.Parse(GetMoneyOrLevel_ArrData[id].levelFactor);//系数
+        // A first eCPM not known yet (0) counts as 1, the lowest, so the target stays a real level
+        // count until the first ad gives it.
+        int Money_FirstEcpm = Math.Max(UserData.FristEcpm, 1);
+        int Money_NeedMoney = (int)(float.Parse(GetMoneyOrLevel_ArrData[id].getmoneyNumber, CultureInfo.InvariantCulture) * 10000);//提现目标金额
+        float Money_LevelFactor = float.Parse(GetMoneyOrLevel_ArrData[id].levelFactor, CultureInfo.InvariantCulture);//系数
         // Level target = (money in units of 1/10000 ÷ (first eCPM × 10)) ÷ factor × stamina per
         // video. Example: tier "0.3" gives 3000; with eCPM 100 that is 3000 / 1000 = 3; factor 0.8
         // gives 3.75; times 2 stamina gives 7.5, rounded up to 8.
@@ -436,8 +439,8 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
     public List<WithdrawRecordData> WithdrawRecordData_Init(JsonData json = null)
     {
         SingletonMonoManager<HttpTool>.Instance.WXQuery();
-        // When json is null, the ToJson call throws, so callers must pass the server response.
-        List<WithdrawRecordData> arr = JsonMapper.ToObject<List<WithdrawRecordData>>(json.ToJson());
+        // Without a server response there are no records yet: the list is empty.
+        List<WithdrawRecordData> arr = json == null ? new List<WithdrawRecordData>() : JsonMapper.ToObject<List<WithdrawRecordData>>(json.ToJson());
         return arr;
     }
     #endregion
@@ -479,6 +482,9 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
     public void Task_OpneDownTime()
     {
         SingletonMonoManager<GameDataManager>.Instance.Task_CurrentTimeCD = SingletonMonoManager<GameDataManager>.Instance.Task_MaxTimeCD ;
+        // A countdown still running is stopped first, so only one counts down.
+        if (DownTimeCoroutine != null)
+            StopCoroutine(DownTimeCoroutine);
         DownTimeCoroutine = StartCoroutine(DownTimeOrTASK());
     }
     Coroutine DownTimeCoroutine;
@@ -486,8 +492,8 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
     {
         while (true)
         {
-            // Once the counter reaches zero the coroutine stops itself; each call to
-            // Task_OpneDownTime starts another coroutine while earlier ones may still run.
+            // Once the counter reaches zero the coroutine stops itself; a new call to
+            // Task_OpneDownTime stops the one still running before it starts another.
             if (Task_CurrentTimeCD <= 0)
             {
                 if (DownTimeCoroutine != null)
@@ -839,9 +845,9 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
         // required.
         string[] fee = SingletonMonoManager<GameDataManager>.Instance.ConfigData.FeedUpData.Split('-');
         feeIndex = int.Parse(fee[0]);
-        ratio = float.Parse(fee[1]);
-        updelayedTimeMin = float.Parse(fee[2]);
-        updelayedTimeMax = float.Parse(fee[3]);
+        ratio = float.Parse(fee[1], CultureInfo.InvariantCulture);
+        updelayedTimeMin = float.Parse(fee[2], CultureInfo.InvariantCulture);
+        updelayedTimeMax = float.Parse(fee[3], CultureInfo.InvariantCulture);
     }
 
     /// <summary>
@@ -901,7 +907,7 @@ public class GetMoneyOrLevelData
     public GetMoneyOrLevelData(int _id, float moneyNum, string _levelFactor,int _targetLevel)
     {
         ID = _id;
-        getmoneyNumber = moneyNum.ToString();
+        getmoneyNumber = moneyNum.ToString(CultureInfo.InvariantCulture);
         levelFactor = _levelFactor;
         targetLevel = _targetLevel;
     }

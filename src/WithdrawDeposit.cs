@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -78,8 +79,8 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
 
         // 提现红包
         getRedPageButton.onClick.AddListener(() => {
-            int ShowLnot = (int)(float.Parse(ml[RedPageSelectID].getmoneyNumber) * 10000);
-            if (float.Parse(ml[RedPageSelectID].getmoneyNumber) == 100)
+            int ShowLnot = (int)(float.Parse(ml[RedPageSelectID].getmoneyNumber, CultureInfo.InvariantCulture) * 10000);
+            if (float.Parse(ml[RedPageSelectID].getmoneyNumber, CultureInfo.InvariantCulture) == 100)
             {
                 SingletonMonoManager<UIManagerFramework>.Instance.ShowGlobalMessage("红包余额不足!");
                 return;
@@ -107,7 +108,7 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
             }
 
             // 如果没有解锁
-            if (float.Parse(ml[RedPageSelectID].getmoneyNumber) > 1)
+            if (float.Parse(ml[RedPageSelectID].getmoneyNumber, CultureInfo.InvariantCulture) > 1)
             {
                 SingletonMonoManager<UIManagerFramework>.Instance.ShowGlobalMessage("系统繁忙,请稍后再试!");
                 return;
@@ -134,7 +135,7 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
         #region 元宝机制
         getLngotButton.onClick.AddListener(() =>
         {
-            int ShowLnot = (int)(float.Parse(Lng[LngotSelectID].moneyNum) * 10000);
+            int ShowLnot = (int)(float.Parse(Lng[LngotSelectID].moneyNum, CultureInfo.InvariantCulture) * 10000);
             if (SingletonMonoManager<GameDataManager>.Instance.UserData.LngotMoney < ShowLnot)
             {
                 SingletonMonoManager<UIManagerFramework>.Instance.ShowGlobalMessage("元宝数量不足!");
@@ -148,7 +149,7 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
             }
            
             int TextPrice = 1;
-            switch (float.Parse(Lng[LngotSelectID].moneyNum))
+            switch (float.Parse(Lng[LngotSelectID].moneyNum, CultureInfo.InvariantCulture))
             {
 
                 case 0.3f:
@@ -256,7 +257,7 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
     public void ShowRedMoneyMessage(int ID)
     {
         // 是否是 100 元档位
-        if (float.Parse(ml[ID].getmoneyNumber) == 100)
+        if (float.Parse(ml[ID].getmoneyNumber, CultureInfo.InvariantCulture) == 100)
         {
 
             progressGameObject.SetActive(false);

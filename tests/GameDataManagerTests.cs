@@ -16,6 +16,9 @@ public class GameDataManagerTests : GameTest
         Assert.Equal(9, Data.GetMoney_Level(2, false));
         Assert.Equal(27, Data.GetMoney_Level(2, true));
         Assert.Equal(37, Data.GetMoney_LevelD(3));
+        // A first eCPM not known yet counts as 1: 3000 / 10 / 0.7 * 2 = 857.1 -> 858.
+        Data.UserData.FristEcpm = 0;
+        Assert.Equal(858, Data.GetMoney_Level(2, false));
 
         Data.UserData.FristEcpm = 200;
         Data.ConfigData.Vit_LookVideoAddNum = 4;
