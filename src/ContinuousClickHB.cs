@@ -372,13 +372,13 @@ public class ContinuousClickHB : MonoBehaviour
         hbAward = (int)AwardConfig[awardIndex + 1].Range();
         if (AwardNumEventProbabilityAwardConfig.TryGetValue(awardIndex, out List<int> list))
         {
-            // Sequential draw: each entry i wins if Random(0, num) <= weight, then num shrinks by
-            // that weight; e.g. {0,50,50,0} gives entry 1 a 51/101 chance, else entry 2 a 50/51
-            // chance.
-            int num = 101;
+            // Sequential draw: each entry i wins if Random(0, num) < weight, then num shrinks by
+            // that weight; e.g. {0,50,50,0} gives entry 1 a 50/100 chance, else entry 2 a 50/50
+            // chance, and a zero weight never wins.
+            int num = 100;
             for (int i = 0; i < list.Count; i++)
             {
-                if (UnityEngine.Random.Range(0, num) <= list[i])
+                if (UnityEngine.Random.Range(0, num) < list[i])
                 {
                     action = AwardRandEventList[i];
                     return i;
@@ -419,9 +419,9 @@ public class ContinuousClickHB : MonoBehaviour
             iThisMidwayRandEvent = true;
             return;
         }
-        // Only outcome 1 (reward page) receives an amount; marking iAwardHb prevents a second
-        // payout when the bar fills.
-        awardAction?.Invoke(awardIndex == 1 ? (int)randHb.Range() : 0);
+        // Only outcome 1 (reward page) receives an amount, the one GetAward drew for today's count;
+        // marking iAwardHb prevents a second payout when the bar fills.
+        awardAction?.Invoke(awardIndex == 1 ? award : 0);
         if (awardIndex == 1)
         {
             iAwardHb = true;

@@ -50,10 +50,10 @@ public static class MyTool
     /// <returns></returns>
     public static string Time_SecondsToDate(long time)
     {
-        // The epoch is shifted into the local time zone before adding seconds, so the formatted
-        // text is local time.
-        var dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-        return dateTime.AddSeconds(time).ToString("yyyy/MM/dd HH:mm:ss");
+        // The seconds are added to the UTC epoch and the result is turned into local time, with
+        // the offset of that date.
+        var dateTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+        return dateTime.AddSeconds(time).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
     }
 
     /// <summary>

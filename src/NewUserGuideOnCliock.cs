@@ -10,10 +10,16 @@ public class NewUserGuideOnCliock : NewUserGuide, IPointerClickHandler
         ShowNewUserGuide();
     }
 
+    Coroutine nextStep;
+
     public void OnPointerClick(PointerEventData eventData)
     {
         Psss(eventData, ExecuteEvents.pointerClickHandler);
-        StartCoroutine(ShowNewUserGuideIE());
+        // A tap while the step is still waiting does not advance the guide again.
+        if (nextStep == null)
+        {
+            nextStep = StartCoroutine(ShowNewUserGuideIE());
+        }
     }
 
     IEnumerator ShowNewUserGuideIE()
@@ -21,6 +27,7 @@ public class NewUserGuideOnCliock : NewUserGuide, IPointerClickHandler
         // The short wait lets the forwarded click change the scene before the next target is
         // looked up.
         yield return new WaitForSeconds(0.1f);
+        nextStep = null;
         ShowNewUserGuide();
     }
 }

@@ -56,9 +56,13 @@ public class TaskPage : MonoBehaviour, IUIMethod
             {
                 return -1;
             }
-            else
+            else if ((float) x.currentNumber / (float) x.completeTargetNumber < (float) y.currentNumber /(float)y.completeTargetNumber)
             {
                 return 1;
+            }
+            else
+            {
+                return 0;
             }
         });
 

@@ -216,11 +216,13 @@ public class UIManagerFramework : SingletonMonoManager<UIManagerFramework>, Base
             downTime_Dir = new Dictionary<Text, Coroutine>();
         }
 
-        // One countdown per Text; a call while one is running on that text is ignored.
+        // One countdown per Text; a call while one is running on that text is ignored. One that
+        // has already run out calls back at once and is not kept.
         if (!downTime_Dir.ContainsKey(showText))
         {
             Coroutine cor = StartCoroutine(DownTimeOnCliockButton(timeCD, showText, callBack));
-            downTime_Dir.Add(showText, cor);
+            if (timeCD > 0)
+                downTime_Dir.Add(showText, cor);
         }
     }
 
@@ -234,8 +236,8 @@ public class UIManagerFramework : SingletonMonoManager<UIManagerFramework>, Base
                 {
                     callBack();
                 }
-                StopCoroutine(downTime_Dir[showText]);
                 downTime_Dir.Remove(showText);
+                yield break;
             }
             yield return new WaitForSeconds(1);
             // Starting at 3, the text shows 2, 1, 0 one second apart, and the callback fires on
@@ -264,6 +266,11 @@ public class UIManagerFramework : SingletonMonoManager<UIManagerFramework>, Base
             }
         }
         //显示气泡红包
+        // An earlier bubble animation still waiting is stopped, so ShowUI can stop the one pending.
+        if (headAni != null)
+        {
+            StopCoroutine(headAni);
+        }
         headAni = StartCoroutine(ShowQIPAOHBHead());
 
         // An interstitial follows every second arrival home: the first sets count to 1, the second

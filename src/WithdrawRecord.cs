@@ -46,6 +46,11 @@ public class WithdrawRecord : MonoBehaviour, IUIMethod
             {
                 NotRecord.SetActive(true);
             }
+            // Rows past this refresh's records are hidden, all of them when there are none.
+            for (int i = 0; i < AWithdrawRecordAll_ArrList.Count; i++)
+            {
+                AWithdrawRecordAll_ArrList[i].gameObject.SetActive(data != null && i < data.Count);
+            }
         });
     }
 

@@ -265,9 +265,9 @@ public class WrodPrefabs : MonoBehaviour
                 }
 
                 Debug.Log($"当前成语是 {wrodPrefabs.Count} :" + str);
-                // A fully correct idiom plays wordOK on every cell; cells already Right keep their
-                // style.
-                if (isCorrect)//整个成语填入是正确的情况下
+                // An idiom made fully correct by this fill plays wordOK on every cell; idioms
+                // completed before do not play it again, and cells already Right keep their style.
+                if (isCorrect && wrodPrefabs.Contains(wordMan.selectedWord))//整个成语填入是正确的情况下
                 {
                     for (int j = 0; j < wrodPrefabs.Count; j++)
                     {
