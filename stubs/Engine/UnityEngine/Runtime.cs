@@ -207,7 +207,7 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines.ToList())
             {
                 if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) c.stopped = true;
-                if (!c.stopped && Ready(c)) Advance(c);
+                if (!c.stopped && !c.finished && Ready(c)) Advance(c);
             }
             coroutines.RemoveAll(c => c.stopped || c.finished);
             foreach (Object o in pendingDestroy.ToList()) DestroyNow(o);
