@@ -69,6 +69,11 @@ public class DownLoadTool : SingletonMonoManager<DownLoadTool>
             yield return null;
         }
         yield return uwr;
+        if (!string.IsNullOrEmpty(uwr.error))
+        {
+            Debug.LogError("WebUtils error: " + uwr.error);
+            yield break;
+        }
         Debug.Log(uwr.bytes.Length);
 
 

@@ -262,6 +262,28 @@ public class ServerTests : GameTest, IDisposable
     }
 
     [Fact]
+    public void AFailedApkDownloadInstallsNothingAndTheNextStartDownloadsItAnew()
+    {
+        const string elsewhere = "https://downloads.example/game.apk";
+        StartServer(new ServerSettings { UpdateVersions = { "1.0.0" }, ApkUrl = elsewhere });
+        StartGame();
+        StartGame();
+        // No address maps the download onto this machine, so it fails.
+        Click(Update + "/upLoadingGame/upLoading");
+        Run(2);
+        string apk = Path.Combine(dataPath, "DownLoadApk", "game.apk");
+        Assert.False(Logged("Android: InstallAPK"));
+        Assert.False(File.Exists(apk));
+
+        Environment.SetEnvironmentVariable("UNITY_URL_MAP", Environment.GetEnvironmentVariable("UNITY_URL_MAP") +
+            $";https://downloads.example/=http://127.0.0.1:{server.Port}/download/");
+        StartGame();
+        Click(Update + "/upLoadingGame/upLoading");
+        RunUntil(() => Logged("Android: InstallAPK"));
+        Assert.Equal(300 * 1024, new FileInfo(apk).Length);
+    }
+
+    [Fact]
     public void NoUpdateOpensForAnUnlistedVersionOrWithoutAnApkAddress()
     {
         foreach (ServerSettings settings in new[]
