@@ -48,11 +48,11 @@ public class X1Manager : SingletonManager< X1Manager>
         if (X1blocked)
         {
             Debug.Log("X1展示成功上报   : 广告ID是 :" + callbackInfo.network_placement_id);
-            // Two reports per show: a typed SNCCShow, then SNCCTopOnShow carrying the network,
+            // Two reports per show: a typed SNCCShow, then SNCCTopOnShow carrying the network, type,
             // unit, placement and price.
             X1Android.Call("SNCCShow", callbackInfo.network_placement_id, callbackInfo.network_firm_id, type.ToString());
             //TopOn的广告ID，渠道ID，广告代码位ID，TopOn的广告位ID，展示价格
-            X1Android.Call("SNCCTopOnShow", callbackInfo.network_firm_id, "REWARD_VIDEO", callbackInfo.adunit_id, callbackInfo.network_placement_id, callbackInfo.adsource_price);
+            X1Android.Call("SNCCTopOnShow", callbackInfo.network_firm_id, type.ToString(), callbackInfo.adunit_id, callbackInfo.network_placement_id, callbackInfo.adsource_price);
             Debug.Log(string.Format("X1展示成功上报   : 广告类型是:{0}  广告ID是 :", type) + callbackInfo.network_placement_id);
         }
     }
@@ -66,7 +66,7 @@ public class X1Manager : SingletonManager< X1Manager>
     {
         if (X1blocked)
         {
-            X1Android.Call("SNCCClick", callbackInfo.network_placement_id, callbackInfo.network_firm_id, type);
+            X1Android.Call("SNCCClick", callbackInfo.network_placement_id, callbackInfo.network_firm_id, type.ToString());
             Debug.Log(string.Format("X1点击广告成功上报   :  广告类型是:{0}    广告ID是 :", type) + callbackInfo.network_placement_id);
         }
     }

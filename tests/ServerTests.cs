@@ -204,6 +204,29 @@ public class ServerTests : GameTest, IDisposable
     }
 
     [Fact]
+    public void X1ReportsNameTheTypeOfTheAdShownAndClicked()
+    {
+        StartServer();
+        StartGame();
+        SingletonManager<X1Manager>.Instance.X1blocked = true;
+        try
+        {
+            ATRewardedVideo.Instance.clickNextVideo = true;
+            WatchOnlineAwardVideo();
+            Click(Award + "/getButton");
+            Click(Nav + "/superHB/superButton");
+            Run(1);
+        }
+        finally
+        {
+            SingletonManager<X1Manager>.Instance.X1blocked = false;
+        }
+        Assert.True(Logged("X1: SNCCClick standin-YOUR_REWARDED_VIDEO_PLACEMENT_ID 15 REWARD_VIDEO"));
+        Assert.True(Logged("X1: SNCCTopOnShow 15 REWARD_VIDEO YOUR_REWARDED_VIDEO_PLACEMENT_ID"));
+        Assert.True(Logged("X1: SNCCTopOnShow 15 INTERSTITIAL YOUR_INTERSTITIAL_PLACEMENT_ID"));
+    }
+
+    [Fact]
     public void PastTheDailyVideoLimitTheGameSaysSoAndLoadsNoMoreVideos()
     {
         StartServer(new ServerSettings { VideoLimit = 0 });

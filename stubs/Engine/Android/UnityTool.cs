@@ -1,4 +1,5 @@
-// Stand-in for the Android side: the game's tool library (account flags, user agent, model, APK install).
+// Stand-in for the Android side: the game's tool library (account flags, user agent, model, APK install, X1 ad
+// reports, logged).
 using UnityEngine;
 
 namespace com.Unity.Tool
@@ -13,5 +14,15 @@ namespace com.Unity.Tool
         public static string getSystemModel() => "StandIn";
 
         public static void InstallAPK(object activity, string path) => Debug.Log("Android: InstallAPK " + path);
+    }
+
+    public class X1Manager
+    {
+        public void SNCCShow(string placementId, int firmId, string type) => Debug.Log($"X1: SNCCShow {placementId} {firmId} {type}");
+
+        public void SNCCTopOnShow(int firmId, string type, string adunitId, string placementId, double price) =>
+            Debug.Log($"X1: SNCCTopOnShow {firmId} {type} {adunitId} {placementId} {price}");
+
+        public void SNCCClick(string placementId, int firmId, string type) => Debug.Log($"X1: SNCCClick {placementId} {firmId} {type}");
     }
 }
