@@ -17,8 +17,8 @@ public class interstitialScenes : X1Manager
     }
 
     /// <summary>
-    /// Reports load, show, click and close to analytics; on close it hands control back to
-    /// ATSDKManager and reloads.
+    /// Reports load, show, click and close to analytics; on close or a failed show it hands control
+    /// back to ATSDKManager and reloads.
     /// </summary>
     class InterstitalCallback : ATInterstitialAdListener
     {
@@ -71,6 +71,8 @@ public class interstitialScenes : X1Manager
         public void onInterstitialAdFailedToShow(string placementId)
         {
             Debug.Log("TopOn interstitial----------------插屏展示错误:" + placementId);
+            SingletonMonoManager<ATSDKManager>.Instance.CloseInterstitial();
+            SingletonMonoManager<ATSDKManager>.Instance.interstitial.loadInterstitialAd();
         }
 
         /// <summary>

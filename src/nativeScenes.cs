@@ -24,8 +24,8 @@ public class nativeScenes : X1Manager
     }
     public static string closeId = "";
     /// <summary>
-    /// Each call installs a fresh listener. Its trace_id starts empty, so the view and click
-    /// reports for one load share a single id.
+    /// Each call installs a fresh listener. The trace_id they share is made at each impression, so
+    /// the view and click reports of one shown ad share a single id.
     /// </summary>
     public void loadNative()
     {
@@ -334,7 +334,7 @@ public class nativeScenes : X1Manager
 
     class ATNativeCallbackListener : ATNativeAdListener
     {
-        private string trace_id = "";
+        private static string trace_id = "";
         public void onAdLoaded(string placementId)
         {
             TDAAManager.Event_Feed_LoadEndPost();
@@ -353,12 +353,9 @@ public class nativeScenes : X1Manager
 
         public void onAdImpressed(string placementId, ATCallbackInfo callbackInfo)
         {
-            // Created on the first impression or click this listener sees, then reused. The server
-            // can then match the click to its view.
-            if (trace_id == "")
-            {
-                trace_id = callbackInfo.network_placement_id + MyTool.CreateUUID();
-            }
+            // Made anew at each impression and shared by every listener, so a click after the reload
+            // below still carries its view's id and the server can match the two.
+            trace_id = callbackInfo.network_placement_id + MyTool.CreateUUID();
 
 
             Debug.Log("dddddddddd +  :" + 1);

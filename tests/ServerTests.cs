@@ -204,6 +204,27 @@ public class ServerTests : GameTest, IDisposable
     }
 
     [Fact]
+    public void AFeedQueuedWithAnInterstitialThatFailsToShowStillShowsAndItsClickCarriesItsViewsId()
+    {
+        StartServer();
+        StartGame();
+        ATInterstitialAd.Instance.failNextShow = true;
+        ATNativeAd.Instance.clickNextAd = true;
+        // The super red packet's page asks for an interstitial with the feed after it.
+        Click(Nav + "/superHB/superButton");
+        Run(1);
+        Assert.True(ATInterstitialAd.Instance.hasInterstitialAdReady("YOUR_INTERSTITIAL_PLACEMENT_ID"));
+        AdEventRecord[] feed = null;
+        RunUntil(() =>
+        {
+            lock (server.Lock) feed = Account.AdEvents.Where(e => e.AdType == 6).ToArray();
+            return feed.Length == 2;
+        });
+        Assert.Equal(new[] { "click", "view" }, feed.Select(e => e.EvtType).OrderBy(t => t));
+        Assert.Single(feed.Select(e => e.TraceId).Distinct());
+    }
+
+    [Fact]
     public void X1ReportsNameTheTypeOfTheAdShownAndClicked()
     {
         StartServer();

@@ -217,6 +217,9 @@ namespace AnyThinkAds.Api
 
         private ATInterstitialAdListener listener;
 
+        /// <summary>For tests: the next show fails after it was asked for, and its ad is gone.</summary>
+        public bool failNextShow;
+
         public void setListener(ATInterstitialAdListener listener) => this.listener = listener;
 
         public void loadInterstitialAd(string placementId, Dictionary<string, object> extra) =>
@@ -231,6 +234,12 @@ namespace AnyThinkAds.Api
             ATInterstitialAdListener l = listener;
             ATCallbackInfo info = AdService.Info(placementId);
             if (!AdService.Take(placementId)) return;
+            if (failNextShow)
+            {
+                failNextShow = false;
+                AdService.Later(() => l?.onInterstitialAdFailedToShow(placementId));
+                return;
+            }
             AdService.Later(() => l?.onInterstitialAdShow(placementId, info), () => l?.onInterstitialAdClose(placementId, info));
         }
     }
@@ -241,6 +250,9 @@ namespace AnyThinkAds.Api
         public static ATNativeAd Instance => instance ?? (instance = new ATNativeAd());
 
         private ATNativeAdListener listener;
+
+        /// <summary>For tests: the next rendered ad is clicked after its impression.</summary>
+        public bool clickNextAd;
 
         public void setListener(ATNativeAdListener listener) => this.listener = listener;
 
@@ -255,7 +267,11 @@ namespace AnyThinkAds.Api
         {
             ATNativeAdListener l = listener;
             ATCallbackInfo info = AdService.Info(placementId);
-            if (AdService.Take(placementId)) AdService.Later(() => l?.onAdImpressed(placementId, info));
+            bool clicked = clickNextAd;
+            clickNextAd = false;
+            // The SDK holds one native listener: a later click goes to the listener set by then.
+            if (AdService.Take(placementId))
+                AdService.Later(() => l?.onAdImpressed(placementId, info), () => { if (clicked) listener?.onAdClicked(placementId, info); });
         }
 
         public void cleanAdView(string placementId, ATNativeAdView view) { }
