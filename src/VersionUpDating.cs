@@ -25,7 +25,7 @@ public class VersionUpDating : MonoBehaviour,IUIMethod
 
     private void Start()
     {
-        versionNumber.text = "v"+ Application.unityVersion;
+        versionNumber.text = "v"+ Application.version;
 
         DownLoadUrlText.text = DownLoadApkUrl;
 
