@@ -62,8 +62,9 @@ public class AdManager : SingletonMonoManager<AdManager>
             obj = Instantiate(Resources.Load("ShelterFromImage"), parent) as GameObject;
             obj.name = "ShelterFromImage";
         }
-        // Only the latest coroutine handle is kept; a second call before the first ends overwrites
-        // it, and both timers still hide the same overlay.
+        // Only the latest coroutine handle is kept; a second call before the first ends stops the
+        // earlier timer, so the overlay stays for the latest duration.
+        if (shelterFromImage != null) StopCoroutine(shelterFromImage);
         shelterFromImage = StartCoroutine(CloseShelterFromImage(obj, timeLenght));
     }
     /// <summary>
