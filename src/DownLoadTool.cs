@@ -72,6 +72,7 @@ public class DownLoadTool : SingletonMonoManager<DownLoadTool>
         if (!string.IsNullOrEmpty(uwr.error))
         {
             Debug.LogError("WebUtils error: " + uwr.error);
+            uwr.Dispose();
             yield break;
         }
         Debug.Log(uwr.bytes.Length);
@@ -82,6 +83,7 @@ public class DownLoadTool : SingletonMonoManager<DownLoadTool>
             Debug.Log(GetSavePath(url + _suffix));
             SaveAssets(GetSavePath(url + _suffix, _suffix), uwr.bytes);
         }
+        uwr.Dispose();
         callback?.Invoke(GetSavePath(url + _suffix, _suffix));
     }
 

@@ -201,6 +201,7 @@ public class HttpControl
             Debug.Log($"请求出错！！！！！！！！！！！！{e}");
             incident?.OnError?.Invoke();
         }
+        webRequest.Dispose();
     }
 
     public IEnumerator GetIcon(Action<Texture> action = null)
@@ -214,7 +215,7 @@ public class HttpControl
         webRequest.downloadHandler = downloadHandlerTexture;
         UnityWebRequestAsyncOperation ao = webRequest.SendWebRequest();
         yield return ao;
-        if (ao.webRequest.isDone)
+        if (string.IsNullOrEmpty(ao.webRequest.error))
         {
             action?.Invoke(downloadHandlerTexture.texture);
             incident.TextureCompleted?.Invoke(textureIndex, downloadHandlerTexture.texture);
@@ -224,6 +225,7 @@ public class HttpControl
         {
             Debug.Log("error receiving.");
         }
+        webRequest.Dispose();
     }
 
     public bool GetIsWancheng=>isWancheng;

@@ -64,7 +64,7 @@ namespace UnityEngine.Networking
         }
     }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         private readonly Dictionary<string, string> requestHeaders = new Dictionary<string, string>();
         private Exchange exchange;
@@ -103,6 +103,9 @@ namespace UnityEngine.Networking
         public string error => isDone ? exchange.error : null;
 
         public string GetResponseHeader(string name) => isDone && exchange.headers.TryGetValue(name, out string v) ? v : null;
+
+        /// <summary>Nothing native to release here.</summary>
+        public void Dispose() { }
     }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
@@ -150,7 +153,7 @@ namespace UnityEngine
     using UnityEngine.Networking;
 
     /// <summary>A GET download whose progress can be read while it runs.</summary>
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         private readonly Exchange exchange;
 
@@ -165,5 +168,8 @@ namespace UnityEngine
         public byte[] bytes => isDone ? exchange.body : new byte[0];
 
         public string error => isDone ? exchange.error : null;
+
+        /// <summary>Nothing native to release here.</summary>
+        public void Dispose() { }
     }
 }
