@@ -69,6 +69,12 @@ public class DownLoadTool : SingletonMonoManager<DownLoadTool>
             yield return null;
         }
         yield return uwr;
+        if (!string.IsNullOrEmpty(uwr.error))
+        {
+            Debug.LogError("WebUtils error: " + uwr.error);
+            uwr.Dispose();
+            yield break;
+        }
         Debug.Log(uwr.bytes.Length);
 
 
@@ -77,6 +83,7 @@ public class DownLoadTool : SingletonMonoManager<DownLoadTool>
             Debug.Log(GetSavePath(url + _suffix));
             SaveAssets(GetSavePath(url + _suffix, _suffix), uwr.bytes);
         }
+        uwr.Dispose();
         callback?.Invoke(GetSavePath(url + _suffix, _suffix));
     }
 

@@ -204,6 +204,50 @@ public class ServerTests : GameTest, IDisposable
     }
 
     [Fact]
+    public void AFeedQueuedWithAnInterstitialThatFailsToShowStillShowsAndItsClickCarriesItsViewsId()
+    {
+        StartServer();
+        StartGame();
+        ATInterstitialAd.Instance.failNextShow = true;
+        ATNativeAd.Instance.clickNextAd = true;
+        // The super red packet's page asks for an interstitial with the feed after it.
+        Click(Nav + "/superHB/superButton");
+        Run(1);
+        Assert.True(ATInterstitialAd.Instance.hasInterstitialAdReady("YOUR_INTERSTITIAL_PLACEMENT_ID"));
+        AdEventRecord[] feed = null;
+        RunUntil(() =>
+        {
+            lock (server.Lock) feed = Account.AdEvents.Where(e => e.AdType == 6).ToArray();
+            return feed.Length == 2;
+        });
+        Assert.Equal(new[] { "click", "view" }, feed.Select(e => e.EvtType).OrderBy(t => t));
+        Assert.Single(feed.Select(e => e.TraceId).Distinct());
+    }
+
+    [Fact]
+    public void X1ReportsNameTheTypeOfTheAdShownAndClicked()
+    {
+        StartServer();
+        StartGame();
+        SingletonManager<X1Manager>.Instance.X1blocked = true;
+        try
+        {
+            ATRewardedVideo.Instance.clickNextVideo = true;
+            WatchOnlineAwardVideo();
+            Click(Award + "/getButton");
+            Click(Nav + "/superHB/superButton");
+            Run(1);
+        }
+        finally
+        {
+            SingletonManager<X1Manager>.Instance.X1blocked = false;
+        }
+        Assert.True(Logged("X1: SNCCClick standin-YOUR_REWARDED_VIDEO_PLACEMENT_ID 15 REWARD_VIDEO"));
+        Assert.True(Logged("X1: SNCCTopOnShow 15 REWARD_VIDEO YOUR_REWARDED_VIDEO_PLACEMENT_ID"));
+        Assert.True(Logged("X1: SNCCTopOnShow 15 INTERSTITIAL YOUR_INTERSTITIAL_PLACEMENT_ID"));
+    }
+
+    [Fact]
     public void PastTheDailyVideoLimitTheGameSaysSoAndLoadsNoMoreVideos()
     {
         StartServer(new ServerSettings { VideoLimit = 0 });
@@ -259,6 +303,28 @@ public class ServerTests : GameTest, IDisposable
         Assert.Contains("Android: InstallAPK " + apk + Environment.NewLine, log.ToString());
         Assert.Equal(300 * 1024, new FileInfo(apk).Length);
         Assert.Single(Requests("download/game.apk"));
+    }
+
+    [Fact]
+    public void AFailedApkDownloadInstallsNothingAndTheNextStartDownloadsItAnew()
+    {
+        const string elsewhere = "https://downloads.example/game.apk";
+        StartServer(new ServerSettings { UpdateVersions = { "1.0.0" }, ApkUrl = elsewhere });
+        StartGame();
+        StartGame();
+        // No address maps the download onto this machine, so it fails.
+        Click(Update + "/upLoadingGame/upLoading");
+        Run(2);
+        string apk = Path.Combine(dataPath, "DownLoadApk", "game.apk");
+        Assert.False(Logged("Android: InstallAPK"));
+        Assert.False(File.Exists(apk));
+
+        Environment.SetEnvironmentVariable("UNITY_URL_MAP", Environment.GetEnvironmentVariable("UNITY_URL_MAP") +
+            $";https://downloads.example/=http://127.0.0.1:{server.Port}/download/");
+        StartGame();
+        Click(Update + "/upLoadingGame/upLoading");
+        RunUntil(() => Logged("Android: InstallAPK"));
+        Assert.Equal(300 * 1024, new FileInfo(apk).Length);
     }
 
     [Fact]
