@@ -51,19 +51,9 @@ public class TaskPage : MonoBehaviour, IUIMethod
         //对状态不为0的进行排序
         SortTaskData.Sort((x, y) =>
         {
-            // Float casts give fractional progress, e.g. 3 of 4 is 0.75.
-            if ((float) x.currentNumber / (float) x.completeTargetNumber > (float) y.currentNumber /(float)y.completeTargetNumber)
-            {
-                return -1;
-            }
-            else if ((float) x.currentNumber / (float) x.completeTargetNumber < (float) y.currentNumber /(float)y.completeTargetNumber)
-            {
-                return 1;
-            }
-            else
-            {
-                return 0;
-            }
+            // Float casts give fractional progress, e.g. 3 of 4 is 0.75; higher progress comes first,
+            // and equal progress compares as equal.
+            return ((float) y.currentNumber / (float) y.completeTargetNumber).CompareTo((float) x.currentNumber / (float) x.completeTargetNumber);
         });
 
         //状态为0 的添加第一位 状态为领取过 的添加到 最后一位
