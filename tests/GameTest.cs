@@ -10,16 +10,19 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// A fresh data folder a test, the game played from Main.scene (or an empty scene) in stepped time, and the
-/// server stand-in in process when a test starts it.
+/// A fresh data folder a test, the game played from Main.scene (or an empty scene) in stepped time, the
+/// server stand-in in process when a test starts it, and what the game logs.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
     protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
     protected GameServer server;
+    protected readonly StringWriter log = new StringWriter();
+    readonly TextWriter stdout = Console.Out;
 
     protected GameTest()
     {
+        Console.SetOut(log);
         Directory.CreateDirectory(dataPath);
         Environment.SetEnvironmentVariable("UNITY_DATA_PATH", dataPath);
         Environment.SetEnvironmentVariable("UNITY_URL_MAP", null);
@@ -98,8 +101,11 @@ public abstract class GameTest : IDisposable
 
     protected static bool Shown(string path) => Engine.Find(path) != null;
 
+    protected bool Logged(string text) => log.ToString().Contains(text);
+
     public void Dispose()
     {
+        Console.SetOut(stdout);
         server?.Dispose();
         Environment.SetEnvironmentVariable("UNITY_URL_MAP", null);
         try { Directory.Delete(dataPath, true); } catch (IOException) { }

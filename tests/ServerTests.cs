@@ -10,7 +10,7 @@ using Xunit;
 /// The game's server traffic against the server stand-in: the start, game data, rewards, ad reports, the super
 /// red packet, the version update, a refused account and the protocol's error paths.
 /// </summary>
-public class ServerTests : GameTest, IDisposable
+public class ServerTests : GameTest
 {
     const string RedPacket = Nav + "/NavigationUP/showRedPage";
     const string Ingots = Nav + "/NavigationUP/Lngot";
@@ -19,17 +19,6 @@ public class ServerTests : GameTest, IDisposable
     const string Update = "Canvas/VersionUpDating(Clone)";
     const string Abnormal = "Canvas/AbnormalAccount(Clone)";
     const string Apk = "https://gameapi.example/download/game.apk";
-
-    readonly StringWriter log = new StringWriter();
-    readonly TextWriter stdout = Console.Out;
-
-    public ServerTests() => Console.SetOut(log);
-
-    void IDisposable.Dispose()
-    {
-        Console.SetOut(stdout);
-        Dispose();
-    }
 
     Account Account
     {
@@ -46,8 +35,6 @@ public class ServerTests : GameTest, IDisposable
     {
         lock (server.Lock) return Account.AdEvents.Where(e => e.AdType == 1).ToArray();
     }
-
-    bool Logged(string text) => log.ToString().Contains(text);
 
     /// <summary>
     /// Plays the scene until login, config and game data have been answered, never telling of an abnormal account.

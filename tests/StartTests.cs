@@ -127,20 +127,14 @@ public class StartTests : GameTest
         Assert.False(Shown("Canvas/BubbleButtonManager/Bubbles/BubbleRedPageButton(Clone)[1]/head"));
 
         // A page that opens during the interstitial's wait cancels it.
-        System.IO.StringWriter log = new System.IO.StringWriter();
-        System.IO.TextWriter stdout = System.Console.Out;
-        System.Console.SetOut(log);
-        try
+        log.GetStringBuilder().Clear();
+        for (int i = 0; i < 2; i++)
         {
-            for (int i = 0; i < 2; i++)
-            {
-                UI.ShowUI(UIName.PrivacyPolicy);
-                UI.CloseUI(UIName.PrivacyPolicy);
-            }
-            Click("Canvas/BubbleButtonManager/Bubbles/BubbleRedPageButton(Clone)[0]");
-            Run(1.5f);
+            UI.ShowUI(UIName.PrivacyPolicy);
+            UI.CloseUI(UIName.PrivacyPolicy);
         }
-        finally { System.Console.SetOut(stdout); }
-        Assert.DoesNotContain("回到主界面了", log.ToString());
+        Click("Canvas/BubbleButtonManager/Bubbles/BubbleRedPageButton(Clone)[0]");
+        Run(1.5f);
+        Assert.False(Logged("回到主界面了"));
     }
 }
