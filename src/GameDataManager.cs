@@ -299,8 +299,7 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
             GetMoneyOrLevel_ArrData.Add(new GetMoneyOrLevelData(13, 50f, "0.2", 0));
             GetMoneyOrLevel_ArrData.Add(new GetMoneyOrLevelData(14, 100f, "0.2", 0));
 
-            string Json_ToObject = JsonMapper.ToJson(GetMoneyOrLevel_ArrData);
-            Debug.Log("提现档位:" + Json_ToObject);
+            Debug.Log("提现档位:" + JsonMapper.ToJson(GetMoneyOrLevel_ArrData));
             
         }
         else
@@ -381,8 +380,7 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
         float targetLevel = 0;
         for (int i = 1; i < id; i++)
         {
-            float _levle = GetMoney_Level(i, false);
-            targetLevel += _levle;
+            targetLevel += GetMoney_Level(i, false);
         }
         return targetLevel;
     }
@@ -426,8 +424,7 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
             InfiniteGetMoney_ArrData.Add(new LnfiniteGetMoneyData(4, 0, "20"));//1
             InfiniteGetMoney_ArrData.Add(new LnfiniteGetMoneyData(5, 0, "100"));
             
-            string Json_ToObject = JsonMapper.ToJson(InfiniteGetMoney_ArrData);
-            Debug.Log("无限提现档位与关卡配置:" + Json_ToObject);
+            Debug.Log("无限提现档位与关卡配置:" + JsonMapper.ToJson(InfiniteGetMoney_ArrData));
 
         }
         else
@@ -440,8 +437,7 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
     {
         SingletonMonoManager<HttpTool>.Instance.WXQuery();
         // Without a server response there are no records yet: the list is empty.
-        List<WithdrawRecordData> arr = json == null ? new List<WithdrawRecordData>() : JsonMapper.ToObject<List<WithdrawRecordData>>(json.ToJson());
-        return arr;
+        return json == null ? new List<WithdrawRecordData>() : JsonMapper.ToObject<List<WithdrawRecordData>>(json.ToJson());
     }
     #endregion
     #region 幸运抽奖
@@ -860,8 +856,7 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
         // 0.7) return no delay.
         if (SingletonMonoManager<GameDataManager>.Instance.GameData.FeedTodayNumber > feeIndex)
         {
-            float random = UnityEngine.Random.value;
-            if (random > ratio)
+            if (UnityEngine.Random.value > ratio)
             {
                 return 0;
             }
@@ -869,14 +864,12 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
             {
                 // Random.Range on floats includes the upper bound, and 0.1 is added, so delays lie
                 // between min and max + 0.1.
-                float time = UnityEngine.Random.Range(updelayedTimeMin, updelayedTimeMax + 0.1f);
-                return time;
+                return UnityEngine.Random.Range(updelayedTimeMin, updelayedTimeMax + 0.1f);
             }
         }
         else
         {
-            float time = UnityEngine.Random.Range(updelayedTimeMin, updelayedTimeMax + 0.1f);
-            return time;
+            return UnityEngine.Random.Range(updelayedTimeMin, updelayedTimeMax + 0.1f);
         }
     }
     #endregion
