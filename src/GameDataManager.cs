@@ -324,11 +324,11 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
     }
     public float GetMoney_Level(int id,bool isGetago)
     {
-        int targetLevel1 = GetMoneyOrLevel_ArrData[id].targetLevel;
+        int fixedTargetLevel = GetMoneyOrLevel_ArrData[id].targetLevel;
         // A nonzero fixed target in the tier table wins over the formula; in the default table
         // only tier 0 has one (3).
-        if (targetLevel1 != 0)
-            return targetLevel1;
+        if (fixedTargetLevel != 0)
+            return fixedTargetLevel;
         // A first eCPM not known yet (0) counts as 1, the lowest, so the target stays a real level
         // count until the first ad gives it.
         int Money_FirstEcpm = Math.Max(UserData.FristEcpm, 1);
@@ -339,20 +339,20 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
         // gives 3.75; times 2 stamina gives 7.5, rounded up to 8.
         float  afterCalculation = (Money_NeedMoney / (Money_FirstEcpm  * 1000f / 100f)) / Money_LevelFactor * ConfigData.Vit_LookVideoAddNum;
        
-        int ish = (int)Math.Ceiling(afterCalculation);
+        int targetLevel = (int)Math.Ceiling(afterCalculation);
         Debug.Log($"当前提现金额 :{Money_NeedMoney} 当前首次ecpm: {Money_FirstEcpm} 当前系数:{Money_LevelFactor} 当前体力增加数量 :{ConfigData.Vit_LookVideoAddNum }  目标关卡 :{afterCalculation}");
         // Tier 1 also adds the full stamina cap, so its target is the formula result plus
         // Vit_MaxNum.
         if (id == 1)
         {
-            ish += ConfigData.Vit_MaxNum;
+            targetLevel += ConfigData.Vit_MaxNum;
         }
         // With isGetago the target becomes cumulative: the sum of tiers 1..id-1 is added, so the
         // result is an absolute level number rather than a per-tier count.
         if (isGetago && id > 1)
-            ish += (int)GetMoneyOrLevel_GetLevel(id);
+            targetLevel += (int)GetMoneyOrLevel_GetLevel(id);
        
-        return ish;
+        return targetLevel;
     }
     public GetMoneyOrLevelData GetMoneyOrLevel_GetNexData()
     {
@@ -387,19 +387,19 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
 
     public string GetTextShowLevelGetMoney()
     {
-        GetMoneyOrLevelData arga = SingletonMonoManager<GameDataManager>.Instance.GetMoneyOrLevel_GetNexData();
-        if (arga != null)
+        GetMoneyOrLevelData nextData = SingletonMonoManager<GameDataManager>.Instance.GetMoneyOrLevel_GetNexData();
+        if (nextData != null)
         {
             // Shown as reachable when the finished ID is below the next tier's ID, otherwise the
             // remaining level count is shown.
-            if (SingletonMonoManager<GameDataManager>.Instance.GameData.HaveFinishedID < arga.ID)
+            if (SingletonMonoManager<GameDataManager>.Instance.GameData.HaveFinishedID < nextData.ID)
             {
-                return "已达成提现条件,可以提现" + "<color=red>" + arga.getmoneyNumber + "元</color>!";
+                return "已达成提现条件,可以提现" + "<color=red>" + nextData.getmoneyNumber + "元</color>!";
             }
             else
             {
                 // Remaining levels = cumulative target of the next tier minus the current level.
-                return string.Format("再过<color=red>{0}关</color>可以提现<color=red>{1}元</color>", SingletonMonoManager<GameDataManager>.Instance.GetMoney_LevelD(arga.ID, true) - SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum, arga.getmoneyNumber);
+                return string.Format("再过<color=red>{0}关</color>可以提现<color=red>{1}元</color>", SingletonMonoManager<GameDataManager>.Instance.GetMoney_LevelD(nextData.ID, true) - SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum, nextData.getmoneyNumber);
 
             }
         }
@@ -455,10 +455,10 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
             LuckyBigOrSamlleData = new List<int>();
             // Config format is underscore-separated integers, e.g. "100_200_1000"; a non-number
             // part makes int.Parse throw.
-            string[] listA = ConfigData.Lucky_showAwardToLuck.Split('_');
-            for (int i = 0; i < listA.Length; i++)
+            string[] awards = ConfigData.Lucky_showAwardToLuck.Split('_');
+            for (int i = 0; i < awards.Length; i++)
             {
-                LuckyBigOrSamlleData.Add(int.Parse(listA[i]));
+                LuckyBigOrSamlleData.Add(int.Parse(awards[i]));
             }
         }
         
@@ -571,22 +571,22 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
     {
         for (int i = 0; i < Task_Data_ArrList.Count; i++)
         {
-            int _currentNumber1 = Task_Data_ArrList[i].currentNumber;
-            int _completeTargetNumber1 = Task_Data_ArrList[i].completeTargetNumber;
+            int currentNumber = Task_Data_ArrList[i].currentNumber;
+            int completeTargetNumber = Task_Data_ArrList[i].completeTargetNumber;
             int _TaskState = Task_Data_ArrList[i].TaskState;
             bool _isGetAward = Task_Data_ArrList[i].isGetAward;
             if (_state == 0)
             {
                 // State 0 counts toward both the daily overview tasks (type 0) and video tasks
                 // (type 1); any other state counts only its own type.
-                if ((_TaskState == 1 || _TaskState == 0) && !_isGetAward && _currentNumber1 + 1 <= _completeTargetNumber1)
+                if ((_TaskState == 1 || _TaskState == 0) && !_isGetAward && currentNumber + 1 <= completeTargetNumber)
                 {
                     Task_Data_ArrList[i].currentNumber += 1;
                 }
             }
             else
             {
-                if (_TaskState == _state && !_isGetAward && _currentNumber1 + 1 <= _completeTargetNumber1)
+                if (_TaskState == _state && !_isGetAward && currentNumber + 1 <= completeTargetNumber)
                 {
                     Task_Data_ArrList[i].currentNumber += 1;
                 }
@@ -690,8 +690,8 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
                 lookVideo_Arr.Add(new LookVideoTaskData(
                     SingletonMonoManager<GameDataManager>.Instance.Task_Data_ArrList[i].completeTargetNumber, 3000,
                     SingletonMonoManager<GameDataManager>.Instance.Task_Data_ArrList[i].isGetAward ? 1 : 0));
-        var number1 = 0;
-        var hbAwardNunber1 = 0;
+        var targetNumber = 0;
+        var hbAward = 0;
         // Sorts by target count ascending; equal counts return -1 either way, which the sort
         // accepts but may order unpredictably.
         lookVideo_Arr.Sort((x, y) =>
@@ -699,50 +699,50 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
             if (x.number > y.number) return 1;
             return -1;
         });
-        // Picks the smallest unclaimed video target at or above today's video count; number1 stays
+        // Picks the smallest unclaimed video target at or above today's video count; targetNumber stays
         // 0 when none qualifies.
         for (var i = 0; i < lookVideo_Arr.Count; i++)
             if (SingletonMonoManager<GameDataManager>.Instance.UserData.RewardTodayCount <= lookVideo_Arr[i].number &&
                 lookVideo_Arr[i].IsTaskOk == 0)
             {
-                number1 = lookVideo_Arr[i].number;
-                hbAwardNunber1 = lookVideo_Arr[i].hbAwardNunber;
+                targetNumber = lookVideo_Arr[i].number;
+                hbAward = lookVideo_Arr[i].hbAwardNunber;
                 break;
             }
 
-        var text2 = "";
-        var level = SingletonMonoManager<GameDataManager>.Instance.UserData.RewardTodayCount;
+        var text = "";
+        var watchedToday = SingletonMonoManager<GameDataManager>.Instance.UserData.RewardTodayCount;
        
 
         var superHBMaxNum = SingletonMonoManager<GameDataManager>.Instance.ConfigData.SuperHBMaxLookVideoNumber;
          
         // The super-red-packet text takes priority when its threshold is within the next target
         // and it was not yet claimed today.
-        if((superHBMaxNum <= number1) && SingletonMonoManager<GameDataManager>.Instance.GameData.TodayIsGetSuperHB!=1)
+        if((superHBMaxNum <= targetNumber) && SingletonMonoManager<GameDataManager>.Instance.GameData.TodayIsGetSuperHB!=1)
         {
-            if (level < superHBMaxNum)
-                text2 = string.Format("再观看<color=red>{0}次</color>激励视频可以激活超级红包!",superHBMaxNum- level);
+            if (watchedToday < superHBMaxNum)
+                text = string.Format("再观看<color=red>{0}次</color>激励视频可以激活超级红包!",superHBMaxNum- watchedToday);
             else
             {
-                text2 = "超级红包已经激活,快去领取吧!";
+                text = "超级红包已经激活,快去领取吧!";
             }
         }
         else
-        if (number1 != 0 && hbAwardNunber1 != 0)
+        if (targetNumber != 0 && hbAward != 0)
         {
-            var needNumber = number1 - SingletonMonoManager<GameDataManager>.Instance.UserData.RewardTodayCount;
+            var needNumber = targetNumber - SingletonMonoManager<GameDataManager>.Instance.UserData.RewardTodayCount;
             // A zero or negative gap means the target is met but unclaimed, so the text points to
             // the task page.
             if (needNumber > 0)
-                text2 = string.Format("再观看<color=red>{0}次</color>激励视频可额外获得<color=red>最高{1}</color>元宝!", needNumber,
-                    hbAwardNunber1);
+                text = string.Format("再观看<color=red>{0}次</color>激励视频可额外获得<color=red>最高{1}</color>元宝!", needNumber,
+                    hbAward);
             else
-                text2 = string.Format("请前往任务领取<color=red>最高{0}</color>元宝!", hbAwardNunber1);
+                text = string.Format("请前往任务领取<color=red>最高{0}</color>元宝!", hbAward);
         }
 
         
 
-        return text2;
+        return text;
     }
     public static List<LookVideoTaskData> lookVideo_Arr;
     public class LookVideoTaskData
