@@ -879,11 +879,11 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
     {
         // Converts units of 1/10000 to currency, truncated to two decimals: 12345 becomes 1.2345,
         // then 123, then 1.23.
-        return ((int)(((float)SingletonMonoManager<GameDataManager>.Instance.UserData.RedPageMoney / 10000) * 100) / (float)100);
+        return ((int)(((float)SingletonMonoManager<GameDataManager>.Instance.UserData.RedPageMoney / 10000) * 100) / 100f);
     }
     public float GetYBMoney()
     {
-        return ((int)(((float)SingletonMonoManager<GameDataManager>.Instance.UserData.LngotMoney / 10000) * 100) / (float)100);
+        return ((int)(((float)SingletonMonoManager<GameDataManager>.Instance.UserData.LngotMoney / 10000) * 100) / 100f);
     }
     #endregion
 }
