@@ -352,11 +352,10 @@ public class HttpTool : SingletonMonoManager<HttpTool>, BaseInit
         HttpControl set = HttpPostListConfig.WXSetHBMoneyUp;
         // The server expects the key/value pairs wrapped under "set". For example, name "A" with
         // data "1" sends {"set":{"A":"1"}}.
-        JsonData up = new JsonData()
+        set.content = new JsonData()
         {
             ["set"] = data,
-        };
-        set.content = up.ToJson();
+        }.ToJson();
         Debug.Log("WEB_HTTP_开始上传数据:" + set.content);
         StartCoroutine(HttpRank(null, set));
     }
@@ -749,10 +748,9 @@ public class HttpTool : SingletonMonoManager<HttpTool>, BaseInit
 
         HttpControl http = HttpPostListConfig.InitAward;
         // ecpm is truncated toward zero, so 12.9 is sent as 12.
-        int e = (int)ecpm;
         http.content = new JsonData()
         {
-            ["ecpm"] = e,
+            ["ecpm"] = (int)ecpm,
         }.ToJson();
 
         Debug.Log("初始化新手奖励" + http.content);
@@ -974,8 +972,7 @@ public class HttpTool : SingletonMonoManager<HttpTool>, BaseInit
                 return;
             }
             queries = null;
-            JsonData strQuer = data["data"];
-            queries = JsonMapper.ToObject<List<WithdrawRecordData>>(strQuer.ToJson());
+            queries = JsonMapper.ToObject<List<WithdrawRecordData>>(data["data"].ToJson());
             action?.Invoke(queries);
 
         };
@@ -993,12 +990,10 @@ public class HttpTool : SingletonMonoManager<HttpTool>, BaseInit
     {
         // Sends the first eCPM value. The action runs only on success.
         HttpControl http = HttpPostListConfig.UpFristEcpm;
-        JsonData jsData = new JsonData()
+        http.content = new JsonData()
         {
            ["ecpm"] = ecpmValue,
-        };
-
-        http.content = jsData.ToJson();
+        }.ToJson();
         Debug.Log("WEB_HTTP_设备信息 :" + http.content);
 
         http.incident.OnCompleted = (string returnData) =>
