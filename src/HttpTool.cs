@@ -898,12 +898,12 @@ public class HttpTool : SingletonMonoManager<HttpTool>, BaseInit
         http.incident.OnCompleted = (string s) =>
         {
             JsonData data = JsonMapper.ToObject(s);
-            string ni = string.Empty;
+            string code = string.Empty;
 
             // A reply without a readable code is logged and dropped without any UI.
             try
             {
-                ni = data["code"].ToString();
+                code = data["code"].ToString();
             }
             catch (Exception e)
             {
@@ -911,7 +911,7 @@ public class HttpTool : SingletonMonoManager<HttpTool>, BaseInit
                 return;
             }
 
-            if (ni == "200000")
+            if (code == "200000")
             {
                 try
                 {
@@ -932,7 +932,7 @@ public class HttpTool : SingletonMonoManager<HttpTool>, BaseInit
             else
             {
                 // A failure code and its message are handed to the message panel before it opens.
-                GetMoneyMessageBG.code = ni;
+                GetMoneyMessageBG.code = code;
                 GetMoneyMessageBG.message = data["msg"].ToString();
                 SingletonMonoManager<UIManagerFramework>.Instance.ShowUI(UIName.GetMoneyMessageBG);
             }
