@@ -123,8 +123,7 @@ public class HttpControl
         {
             if (ao.webRequest.isDone)
             {
-                string error_msg=ao.webRequest.error;
-                Debug.Log("WEB_HTTP_错误信息是 :"+ error_msg);
+                Debug.Log("WEB_HTTP_错误信息是 :"+ ao.webRequest.error);
 
 
 
