@@ -26,11 +26,11 @@ public static class UnityConfig
         }
 
         Debug.Log("目标版本 :");
-        string[] arr = _version.Split('_');
-        for (int i = 0; i < arr.Length; i++)
+        string[] versions = _version.Split('_');
+        for (int i = 0; i < versions.Length; i++)
         {
-            Debug.Log("目标版本 :" + arr[i] + "当前版本 :" + version);
-            if (arr[i] == version)
+            Debug.Log("目标版本 :" + versions[i] + "当前版本 :" + version);
+            if (versions[i] == version)
             {
                 SingletonMonoManager<UIManagerFramework>.Instance.ShowUI(UIName.VersionUpDating);
                 return;
