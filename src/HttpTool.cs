@@ -352,11 +352,10 @@ public class HttpTool : SingletonMonoManager<HttpTool>, BaseInit
         HttpControl set = HttpPostListConfig.WXSetHBMoneyUp;
         // The server expects the key/value pairs wrapped under "set". For example, name "A" with
         // data "1" sends {"set":{"A":"1"}}.
-        JsonData up = new JsonData()
+        set.content = new JsonData()
         {
             ["set"] = data,
-        };
-        set.content = up.ToJson();
+        }.ToJson();
         Debug.Log("WEB_HTTP_开始上传数据:" + set.content);
         StartCoroutine(HttpRank(null, set));
     }
@@ -749,10 +748,9 @@ public class HttpTool : SingletonMonoManager<HttpTool>, BaseInit
 
         HttpControl http = HttpPostListConfig.InitAward;
         // ecpm is truncated toward zero, so 12.9 is sent as 12.
-        int e = (int)ecpm;
         http.content = new JsonData()
         {
-            ["ecpm"] = e,
+            ["ecpm"] = (int)ecpm,
         }.ToJson();
 
         Debug.Log("初始化新手奖励" + http.content);
@@ -900,12 +898,12 @@ public class HttpTool : SingletonMonoManager<HttpTool>, BaseInit
         http.incident.OnCompleted = (string s) =>
         {
             JsonData data = JsonMapper.ToObject(s);
-            string ni = string.Empty;
+            string code = string.Empty;
 
             // A reply without a readable code is logged and dropped without any UI.
             try
             {
-                ni = data["code"].ToString();
+                code = data["code"].ToString();
             }
             catch (Exception e)
             {
@@ -913,7 +911,7 @@ public class HttpTool : SingletonMonoManager<HttpTool>, BaseInit
                 return;
             }
 
-            if (ni == "200000")
+            if (code == "200000")
             {
                 try
                 {
@@ -934,7 +932,7 @@ public class HttpTool : SingletonMonoManager<HttpTool>, BaseInit
             else
             {
                 // A failure code and its message are handed to the message panel before it opens.
-                GetMoneyMessageBG.code = ni;
+                GetMoneyMessageBG.code = code;
                 GetMoneyMessageBG.message = data["msg"].ToString();
                 SingletonMonoManager<UIManagerFramework>.Instance.ShowUI(UIName.GetMoneyMessageBG);
             }
@@ -974,8 +972,7 @@ public class HttpTool : SingletonMonoManager<HttpTool>, BaseInit
                 return;
             }
             queries = null;
-            JsonData strQuer = data["data"];
-            queries = JsonMapper.ToObject<List<WithdrawRecordData>>(strQuer.ToJson());
+            queries = JsonMapper.ToObject<List<WithdrawRecordData>>(data["data"].ToJson());
             action?.Invoke(queries);
 
         };
@@ -993,12 +990,10 @@ public class HttpTool : SingletonMonoManager<HttpTool>, BaseInit
     {
         // Sends the first eCPM value. The action runs only on success.
         HttpControl http = HttpPostListConfig.UpFristEcpm;
-        JsonData jsData = new JsonData()
+        http.content = new JsonData()
         {
            ["ecpm"] = ecpmValue,
-        };
-
-        http.content = jsData.ToJson();
+        }.ToJson();
         Debug.Log("WEB_HTTP_设备信息 :" + http.content);
 
         http.incident.OnCompleted = (string returnData) =>
