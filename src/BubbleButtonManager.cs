@@ -85,6 +85,6 @@ public class BubbleButtonManager : MonoBehaviour
     {
         yield return new WaitForSeconds(time);
         pending--;
-        GameObject go=  Instantiate(Resources.Load<GameObject>("BubbleRedPageButton_/BubbleRedPageButton"), parent);
+        Instantiate(Resources.Load<GameObject>("BubbleRedPageButton_/BubbleRedPageButton"), parent);
     }
 }
