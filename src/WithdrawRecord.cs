@@ -36,9 +36,9 @@ public class WithdrawRecord : MonoBehaviour, IUIMethod
                     }
                     else
                     {
-                        AWithdrawRecord recordaAWithdrawRecorda = GameObject.Instantiate(Resources.Load<GameObject>("WithdrawRecord/AWithdrawRecord"), ARecordParent).GetComponent<AWithdrawRecord>();
-                        recordaAWithdrawRecorda.SetShowBody(data[i]);
-                        AWithdrawRecordAll_ArrList.Add(recordaAWithdrawRecorda);
+                        AWithdrawRecord record = GameObject.Instantiate(Resources.Load<GameObject>("WithdrawRecord/AWithdrawRecord"), ARecordParent).GetComponent<AWithdrawRecord>();
+                        record.SetShowBody(data[i]);
+                        AWithdrawRecordAll_ArrList.Add(record);
                     }
                 }
             }
