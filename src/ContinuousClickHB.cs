@@ -70,14 +70,14 @@ public class ContinuousClickHB : MonoBehaviour
         // Currency is added immediately, independent of the float animation.
         SingletonMonoManager<GameDataManager>.Instance.UserData.LngotMoney += hbnum;
     }
-    static internal IEnumerator gb()
+    static internal IEnumerator ShowInterstitialAfterDelay()
     {
         yield return new WaitForSeconds(ContinuousClickHBConfig.InterstitialAdDelayedTime);
         Debug.Log("展示插屏");
     }
     void NotPlaneShowInterstitialAd(int hbnum)
     {
-        StartCoroutine(gb());
+        StartCoroutine(ShowInterstitialAfterDelay());
     }
 
     /// <summary>
