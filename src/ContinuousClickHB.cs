@@ -301,10 +301,10 @@ public class ContinuousClickHB : MonoBehaviour
     void ClickEvent()
     {
         
-        GameObject go2 = GameObject.Find("TaskPageCanvas(Clone)");
-        if (go2 != null)
+        GameObject taskPageCanvas = GameObject.Find("TaskPageCanvas(Clone)");
+        if (taskPageCanvas != null)
         {
-            Destroy(go2);
+            Destroy(taskPageCanvas);
         }
 
         // Since the setter caps the count at the daily max, this check and the one below only pass
