@@ -357,7 +357,7 @@ public class ContinuousClickHB : MonoBehaviour
     }
     int awardIndex = -1;
     int index = 1;
-    int GetAward(int awardIndex, out System.Action<int> action, out int hbAward)
+    int GetAward(int todayCount, out System.Action<int> action, out int hbAward)
     {
         action = null;
         hbAward = 0;
@@ -369,8 +369,8 @@ public class ContinuousClickHB : MonoBehaviour
         }
         // Reward amount uses key count+1 while the event table below uses key count, so count 0
         // has an amount but no event and returns -1.
-        hbAward = (int)AwardConfig[awardIndex + 1].Range();
-        if (AwardNumEventProbabilityAwardConfig.TryGetValue(awardIndex, out List<int> list))
+        hbAward = (int)AwardConfig[todayCount + 1].Range();
+        if (AwardNumEventProbabilityAwardConfig.TryGetValue(todayCount, out List<int> list))
         {
             // Sequential draw: each entry i wins if Random(0, num) < weight, then num shrinks by
             // that weight; e.g. {0,50,50,0} gives entry 1 a 50/100 chance, else entry 2 a 50/50
