@@ -79,7 +79,7 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
 
         // 提现红包
         getRedPageButton.onClick.AddListener(() => {
-            int ShowLnot = (int)(float.Parse(ml[RedPageSelectID].getmoneyNumber, CultureInfo.InvariantCulture) * 10000);
+            int required = (int)(float.Parse(ml[RedPageSelectID].getmoneyNumber, CultureInfo.InvariantCulture) * 10000);
             if (float.Parse(ml[RedPageSelectID].getmoneyNumber, CultureInfo.InvariantCulture) == 100)
             {
                 SingletonMonoManager<UIManagerFramework>.Instance.ShowGlobalMessage("红包余额不足!");
@@ -101,7 +101,7 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
             }
 
             // 钱够不够
-            if (SingletonMonoManager<GameDataManager>.Instance.UserData.RedPageMoney < ShowLnot)
+            if (SingletonMonoManager<GameDataManager>.Instance.UserData.RedPageMoney < required)
             {
                 SingletonMonoManager<UIManagerFramework>.Instance.ShowGlobalMessage("红包余额不足!");
                 return;
@@ -135,8 +135,8 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
         #region 元宝机制
         getLngotButton.onClick.AddListener(() =>
         {
-            int ShowLnot = (int)(float.Parse(Lng[LngotSelectID].moneyNum, CultureInfo.InvariantCulture) * 10000);
-            if (SingletonMonoManager<GameDataManager>.Instance.UserData.LngotMoney < ShowLnot)
+            int required = (int)(float.Parse(Lng[LngotSelectID].moneyNum, CultureInfo.InvariantCulture) * 10000);
+            if (SingletonMonoManager<GameDataManager>.Instance.UserData.LngotMoney < required)
             {
                 SingletonMonoManager<UIManagerFramework>.Instance.ShowGlobalMessage("元宝数量不足!");
                 return;
