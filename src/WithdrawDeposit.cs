@@ -148,24 +148,24 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
                 return;
             }
            
-            int TextPrice = 1;
+            int itemId = 1;
             switch (float.Parse(Lng[LngotSelectID].moneyNum, CultureInfo.InvariantCulture))
             {
 
                 case 0.3f:
-                    TextPrice = 1;
+                    itemId = 1;
                     break;
                 case 0.5f:
-                    TextPrice = 2;
+                    itemId = 2;
                     break;
                 case 1:
-                    TextPrice = 3;
+                    itemId = 3;
                     break;
 
 
             }
 
-            SingletonMonoManager<HttpTool>.Instance.WXPay(TextPrice, HttpPostListConfig.WXPay, () =>
+            SingletonMonoManager<HttpTool>.Instance.WXPay(itemId, HttpPostListConfig.WXPay, () =>
             {
                 SingletonMonoManager<UIManagerFramework>.Instance.ShowGlobalMessage("提现成功!");
                 Refresh();
