@@ -275,8 +275,7 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
             int SetNumber = SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum > SingletonMonoManager<GameDataManager>.Instance.GetMoney_LevelD(ml[ID].ID) ? SingletonMonoManager<GameDataManager>.Instance.GetMoney_LevelD(ml[ID].ID) : SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum;
             float LevelNumber = SingletonMonoManager<GameDataManager>.Instance.GetMoney_LevelD(ml[ID].ID);
             // 计算，当前进度
-            float NumberXiaoShu = SetNumber / LevelNumber;
-            redProgress.fillAmount = NumberXiaoShu;
+            redProgress.fillAmount = SetNumber / LevelNumber;
 
             progressMessage.text = $"{SetNumber} / {LevelNumber}";
 
