@@ -272,12 +272,12 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
             progressGameObject.SetActive(true);
             messageGameObject.SetActive(false);
 
-            int SetNumber = SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum > SingletonMonoManager<GameDataManager>.Instance.GetMoney_LevelD(ml[ID].ID) ? SingletonMonoManager<GameDataManager>.Instance.GetMoney_LevelD(ml[ID].ID) : SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum;
+            int passedLevels = SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum > SingletonMonoManager<GameDataManager>.Instance.GetMoney_LevelD(ml[ID].ID) ? SingletonMonoManager<GameDataManager>.Instance.GetMoney_LevelD(ml[ID].ID) : SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum;
             float LevelNumber = SingletonMonoManager<GameDataManager>.Instance.GetMoney_LevelD(ml[ID].ID);
             // 计算，当前进度
-            redProgress.fillAmount = SetNumber / LevelNumber;
+            redProgress.fillAmount = passedLevels / LevelNumber;
 
-            progressMessage.text = $"{SetNumber} / {LevelNumber}";
+            progressMessage.text = $"{passedLevels} / {LevelNumber}";
 
             redMessage.text = $"提现条件 : 累计通过{ LevelNumber}关 ";
         }
