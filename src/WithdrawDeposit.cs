@@ -27,7 +27,7 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
     private int redPageSelectID;
 
     List<WDRedMoney> allRedToggleObj;
-    List<GetMoneyOrLevelData> ml;
+    List<GetMoneyOrLevelData> moneyLevels;
 
 
     #region 红包详情
@@ -79,8 +79,8 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
 
         // 提现红包
         getRedPageButton.onClick.AddListener(() => {
-            int required = (int)(float.Parse(ml[RedPageSelectID].getmoneyNumber, CultureInfo.InvariantCulture) * 10000);
-            if (float.Parse(ml[RedPageSelectID].getmoneyNumber, CultureInfo.InvariantCulture) == 100)
+            int required = (int)(float.Parse(moneyLevels[RedPageSelectID].getmoneyNumber, CultureInfo.InvariantCulture) * 10000);
+            if (float.Parse(moneyLevels[RedPageSelectID].getmoneyNumber, CultureInfo.InvariantCulture) == 100)
             {
                 SingletonMonoManager<UIManagerFramework>.Instance.ShowGlobalMessage("红包余额不足!");
                 return;
@@ -94,9 +94,9 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
             }
 
             // 红包提现关卡
-            if (SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum < SingletonMonoManager<GameDataManager>.Instance.GetMoney_LevelD(ml[RedPageSelectID].ID))
+            if (SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum < SingletonMonoManager<GameDataManager>.Instance.GetMoney_LevelD(moneyLevels[RedPageSelectID].ID))
             {
-                SingletonMonoManager<UIManagerFramework>.Instance.ShowGlobalMessage($"再完成{SingletonMonoManager<GameDataManager>.Instance.GetMoney_LevelD(ml[RedPageSelectID].ID) - SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum}关后可以提现,继续努力!");
+                SingletonMonoManager<UIManagerFramework>.Instance.ShowGlobalMessage($"再完成{SingletonMonoManager<GameDataManager>.Instance.GetMoney_LevelD(moneyLevels[RedPageSelectID].ID) - SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum}关后可以提现,继续努力!");
                 return;
             }
 
@@ -108,7 +108,7 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
             }
 
             // 如果没有解锁
-            if (float.Parse(ml[RedPageSelectID].getmoneyNumber, CultureInfo.InvariantCulture) > 1)
+            if (float.Parse(moneyLevels[RedPageSelectID].getmoneyNumber, CultureInfo.InvariantCulture) > 1)
             {
                 SingletonMonoManager<UIManagerFramework>.Instance.ShowGlobalMessage("系统繁忙,请稍后再试!");
                 return;
@@ -199,15 +199,15 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
     public void InitRedPageMoney()
     {
         bool isNO = false;
-        if (ml == null)
+        if (moneyLevels == null)
         {
-            ml = SingletonMonoManager<GameDataManager>.Instance.GetMoneyOrLevel_ArrData;
+            moneyLevels = SingletonMonoManager<GameDataManager>.Instance.GetMoneyOrLevel_ArrData;
         }
         if (allRedToggleObj == null)
         {
             allRedToggleObj = new List<WDRedMoney>();
 
-            for (int i = 0; i < ml.Count; i++)
+            for (int i = 0; i < moneyLevels.Count; i++)
             {
                 var ToggleObj = GameObject.Instantiate(Resources.Load<GameObject>("WithdrawDepositS/RedMoney"), redtoggleParent).GetComponent<WDRedMoney>();
                 allRedToggleObj.Add(ToggleObj);
@@ -217,13 +217,13 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
         for (int i = 0; i < allRedToggleObj.Count; i++)
         {
             // 是否领取完了
-            bool isFinish = ml[i].ID < SingletonMonoManager<GameDataManager>.Instance.GameData.HaveFinishedID;
+            bool isFinish = moneyLevels[i].ID < SingletonMonoManager<GameDataManager>.Instance.GameData.HaveFinishedID;
             // 如果将要领取的ID 领取完了 而且是没有领取过的ID
             if (isFinish == false)
             {
                 if (isNO == false)
                 {
-                    allRedToggleObj[i].SetShowState(ml[i], isFinish, redPageGroup, (int ID) =>
+                    allRedToggleObj[i].SetShowState(moneyLevels[i], isFinish, redPageGroup, (int ID) =>
                     {
                         RedPageSelectID = ID;
                     },true);
@@ -231,7 +231,7 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
                 }
                 else
                 {
-                    allRedToggleObj[i].SetShowState(ml[i], isFinish, redPageGroup, (int ID) =>
+                    allRedToggleObj[i].SetShowState(moneyLevels[i], isFinish, redPageGroup, (int ID) =>
                     {
                         RedPageSelectID = ID;
                     });
@@ -239,7 +239,7 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
             }
             else
             {
-                allRedToggleObj[i].SetShowState(ml[i], isFinish, redPageGroup, (int ID) =>
+                allRedToggleObj[i].SetShowState(moneyLevels[i], isFinish, redPageGroup, (int ID) =>
                 {
                     RedPageSelectID = ID;
                 });
@@ -257,7 +257,7 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
     public void ShowRedMoneyMessage(int ID)
     {
         // 是否是 100 元档位
-        if (float.Parse(ml[ID].getmoneyNumber, CultureInfo.InvariantCulture) == 100)
+        if (float.Parse(moneyLevels[ID].getmoneyNumber, CultureInfo.InvariantCulture) == 100)
         {
 
             progressGameObject.SetActive(false);
@@ -272,8 +272,8 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
             progressGameObject.SetActive(true);
             messageGameObject.SetActive(false);
 
-            int passedLevels = SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum > SingletonMonoManager<GameDataManager>.Instance.GetMoney_LevelD(ml[ID].ID) ? SingletonMonoManager<GameDataManager>.Instance.GetMoney_LevelD(ml[ID].ID) : SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum;
-            float LevelNumber = SingletonMonoManager<GameDataManager>.Instance.GetMoney_LevelD(ml[ID].ID);
+            int passedLevels = SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum > SingletonMonoManager<GameDataManager>.Instance.GetMoney_LevelD(moneyLevels[ID].ID) ? SingletonMonoManager<GameDataManager>.Instance.GetMoney_LevelD(moneyLevels[ID].ID) : SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum;
+            float LevelNumber = SingletonMonoManager<GameDataManager>.Instance.GetMoney_LevelD(moneyLevels[ID].ID);
             // 计算，当前进度
             redProgress.fillAmount = passedLevels / LevelNumber;
 
