@@ -198,7 +198,7 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
 
     public void InitRedPageMoney()
     {
-        bool isNO = false;
+        bool firstUnfinishedSelected = false;
         if (moneyLevels == null)
         {
             moneyLevels = SingletonMonoManager<GameDataManager>.Instance.GetMoneyOrLevel_ArrData;
@@ -221,13 +221,13 @@ public class WithdrawDeposit : MonoBehaviour, IUIMethod
             // 如果将要领取的ID 领取完了 而且是没有领取过的ID
             if (isFinish == false)
             {
-                if (isNO == false)
+                if (firstUnfinishedSelected == false)
                 {
                     allRedToggleObj[i].SetShowState(moneyLevels[i], isFinish, redPageGroup, (int ID) =>
                     {
                         RedPageSelectID = ID;
                     },true);
-                    isNO = true;
+                    firstUnfinishedSelected = true;
                 }
                 else
                 {
