@@ -53,7 +53,7 @@ public class TaskPage : MonoBehaviour, IUIMethod
         {
             // Float casts give fractional progress, e.g. 3 of 4 is 0.75; higher progress comes first,
             // and equal progress compares as equal.
-            return ((float) y.currentNumber / (float) y.completeTargetNumber).CompareTo((float) x.currentNumber / (float) x.completeTargetNumber);
+            return ((float) y.currentNumber / y.completeTargetNumber).CompareTo((float) x.currentNumber / x.completeTargetNumber);
         });
 
         //状态为0 的添加第一位 状态为领取过 的添加到 最后一位
