@@ -49,14 +49,14 @@ public class SuperHBPage : UIManagerController
 
     public override void Refresh()
     {
-        int norVideo = SingletonMonoManager<GameDataManager>.Instance.UserData.RewardTodayCount;
+        int watchedVideos = SingletonMonoManager<GameDataManager>.Instance.UserData.RewardTodayCount;
         float lookAD = SingletonMonoManager<GameDataManager>.Instance.ConfigData.SuperHBMaxLookVideoNumber;
         // The shown count is capped at the target, e.g. 5 watched of 3 shows 3/3.
         progress_Text.text = string.Format("观看视频   <color=red>{0}</color>/{1}",
-            norVideo > lookAD ? lookAD : norVideo, lookAD);
+            watchedVideos > lookAD ? lookAD : watchedVideos, lookAD);
 
         // lookAD is a float, so the division is not integer: 2 of 4 gives 0.5.
-        progress_Image.fillAmount = norVideo > lookAD ? lookAD : norVideo / lookAD;
+        progress_Image.fillAmount = watchedVideos > lookAD ? lookAD : watchedVideos / lookAD;
     }
 
     public override void ShowPage()
