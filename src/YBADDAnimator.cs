@@ -20,16 +20,16 @@ public class YBADDAnimator : UIManagerController
         while (Vector3.Distance(thisRect.position, target_Pos) > 0.1f)
         {
             thisRect.position = Vector3.Lerp(thisRect.position, target_Pos, 0.7f * Time.deltaTime);
-            float a = Vector3.Distance(thisRect.position, target_Pos) / (MaxDir / 2);
+            float alpha = Vector3.Distance(thisRect.position, target_Pos) / (MaxDir / 2);
             if (Vector3.Distance(thisRect.position, target_Pos) < 0.13f)
             {
 
                 SingletonMonoManager<UIManagerFramework>.Instance.Refresh(UIName.Navigation);
-                a = 0;
+                alpha = 0;
             }
 
-            showT.color = new Color(1, 1, 1, a);
-            showI.color = new Color(1, 1, 1, a);
+            showT.color = new Color(1, 1, 1, alpha);
+            showI.color = new Color(1, 1, 1, alpha);
             yield return null;
         }
 
