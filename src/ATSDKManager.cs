@@ -51,8 +51,7 @@ public class ATSDKManager : SingletonMonoManager<ATSDKManager>
             {
                 return false;
             }
-            bool isLoading = bool.Parse(jsonData["isLoading"].ToString());
-            return isLoading;
+            return bool.Parse(jsonData["isLoading"].ToString());
         }
         catch (System.Exception)
         {
@@ -68,9 +67,7 @@ public class ATSDKManager : SingletonMonoManager<ATSDKManager>
     /// <returns></returns>
     public LitJson.JsonData GetAdStatus(string mPlacementId)
     {
-        string s = ATRewardedVideo.Instance.checkAdStatus(mPlacementId);
-        JsonData jsonData = JsonMapper.ToObject(s);
-        return jsonData;
+        return JsonMapper.ToObject(ATRewardedVideo.Instance.checkAdStatus(mPlacementId));
     }
 
     public const float ksTimer = 3f;
