@@ -216,7 +216,7 @@ public class ATSDKManager : SingletonMonoManager<ATSDKManager>
     /// <param name="showPos"> 0 悬在中下方， 1 悬其他方位 </param>
     public float ShowFeedAd(int showPos = 0)
     {
-        if (SingletonMonoManager<ATSDKManager>.Instance.nativeScenes.GetAdPlatform() == 28)
+        if (SingletonMonoManager<ATSDKManager>.Instance.nativeScenes.GetAdPlatform() == (int)placement.KS)
         {
             // The button lock runs only when GetAdPlatform returns 28.
             StartCoroutine(OpenFeedButton());
