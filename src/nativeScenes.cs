@@ -60,8 +60,7 @@ public class nativeScenes : X1Manager
     {
         // Packs RGBA into one int with red in the top byte. Any red at or above 0.5 sets the sign
         // bit, so opaque white (1,1,1,1) gives 0xFFFFFFFF, which is -1.
-        int ret = 0 | Mathf.RoundToInt(c.r * 255) << 24 | Mathf.RoundToInt(c.g * 255) << 16 | Mathf.RoundToInt(c.b * 255) << 8 | Mathf.RoundToInt(c.a * 255);
-        return ret;
+        return 0 | Mathf.RoundToInt(c.r * 255) << 24 | Mathf.RoundToInt(c.g * 255) << 16 | Mathf.RoundToInt(c.b * 255) << 8 | Mathf.RoundToInt(c.a * 255);
     }
     /// <summary>
     /// 获取广告平台
