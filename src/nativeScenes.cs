@@ -84,14 +84,14 @@ public class nativeScenes : X1Manager
     {
         try
         {
-            var r = ATNativeAd.Instance.checkAdStatus(mPlacementId_native_all);
+            var status = ATNativeAd.Instance.checkAdStatus(mPlacementId_native_all);
 
-            if (!string.IsNullOrEmpty(r))
+            if (!string.IsNullOrEmpty(status))
             {
                 // Backslashes are stripped so that escaped JSON parses. A missing or non-boolean
                 // isLoading makes bool.Parse throw, and the catch rethrows it to the caller.
-                var replace= LitJson.JsonMapper.ToObject(r.Replace("\\", "")); ;
-                var isLoading = bool.Parse(replace["isLoading"].ToString());
+                var statusJson= LitJson.JsonMapper.ToObject(status.Replace("\\", ""));
+                var isLoading = bool.Parse(statusJson["isLoading"].ToString());
                 Debug.Log("信息流正在加载   -----:" + isLoading.ToString());
                 return isLoading;
             }
@@ -118,9 +118,9 @@ public class nativeScenes : X1Manager
     public bool showNative(int showEnum=0)
     {
         // Logged only. Readiness is decided by isAdReady below.
-        string adReady = ATNativeAd.Instance.checkAdStatus(mPlacementId_native_all);
+        string adStatus = ATNativeAd.Instance.checkAdStatus(mPlacementId_native_all);
         
-        Debug.Log("TopOn Native----------------信息流是否缓存好了" + adReady);
+        Debug.Log("TopOn Native----------------信息流是否缓存好了" + adStatus);
         
         // isAdReady starts a new load when nothing is cached, so a false return here has already
         // triggered a reload.
