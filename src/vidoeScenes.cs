@@ -104,8 +104,7 @@ public class vidoeScenes : X1Manager
         }
         // Convert.ToInt32 rounds a fractional price instead of truncating it. Returns 0 when there
         // is no status or adInfo.
-        int ecpm = Convert.ToInt32(new ATCallbackInfo(json["adInfo"].ToString()).adsource_price);
-        return ecpm;
+        return Convert.ToInt32(new ATCallbackInfo(json["adInfo"].ToString()).adsource_price);
     }
 
     public bool IsLoading()
