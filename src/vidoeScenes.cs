@@ -131,9 +131,9 @@ public class vidoeScenes : X1Manager
         bool ready = ATRewardedVideo.Instance.hasAdReady(mPlacementId);
         Debug.Log("TopOn Rewarded----------------激励视频是否准备好了 :" + ready);
 
-        string adReady = ATRewardedVideo.Instance.checkAdStatus(mPlacementId);
+        string adStatus = ATRewardedVideo.Instance.checkAdStatus(mPlacementId);
 
-        Debug.Log("TopOn Rewarded----------------激励视频是否缓存好了 :" + adReady);
+        Debug.Log("TopOn Rewarded----------------激励视频是否缓存好了 :" + adStatus);
 
         // Only hasAdReady decides. checkAdStatus is just logged.
         return ready;
@@ -164,8 +164,8 @@ public class vidoeScenes : X1Manager
 
             TDAAManager.Event_Reward_LoadEndPost();
             Debug.Log("TopOn Rewarded CallBack----------------激励视频加载完成 ID是 :" + placementId);
-            string adReady = ATRewardedVideo.Instance.checkAdStatus(mPlacementId);
-            Debug.Log("TopOn Rewarded CallBack----------------缓存成功ID是 :" + adReady);
+            string adStatus = ATRewardedVideo.Instance.checkAdStatus(mPlacementId);
+            Debug.Log("TopOn Rewarded CallBack----------------缓存成功ID是 :" + adStatus);
         }
 
         public void onRewardedVideoAdLoadFail(String placementId, String code, String message)
