@@ -17,9 +17,9 @@ public class DownLoadTool : SingletonMonoManager<DownLoadTool>
 
         string suffix = GetSuffix(url);
 
-        string fileUrl = $"{GetFileName(url)}{version}.{suffix}";
+        string fileName = $"{GetFileName(url)}{version}.{suffix}";
 
-        return Path.Combine(Path.Combine(persistentPath, "DownLoadApk"), fileUrl);
+        return Path.Combine(Path.Combine(persistentPath, "DownLoadApk"), fileName);
     }
 
     public void DownLoadInstall(string url)
@@ -106,8 +106,8 @@ public class DownLoadTool : SingletonMonoManager<DownLoadTool>
     /// <returns></returns>
     public static string GetFileName(string url)
     {
-        string[] suffix = url.Split('.');
-        string[] fileNameArr = suffix[suffix.Length - 2].Split('/');
+        string[] parts = url.Split('.');
+        string[] fileNameArr = parts[parts.Length - 2].Split('/');
         return fileNameArr[fileNameArr.Length - 1];
     }
 
@@ -118,9 +118,9 @@ public class DownLoadTool : SingletonMonoManager<DownLoadTool>
     {
         if (Directory.Exists(path))
         {
-            foreach (string files in Directory.GetFiles(path))
+            foreach (string file in Directory.GetFiles(path))
             {
-                File.Delete(files);
+                File.Delete(file);
             }
             Directory.Delete(path);
         }
