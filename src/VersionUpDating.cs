@@ -36,11 +36,11 @@ public class VersionUpDating : MonoBehaviour,IUIMethod
         upLoading.onClick.AddListener(()=> {
             upLoadingGame.SetActive(false);
             ProgressGame.SetActive(true);
-            DownLoadApk(null, (float s) =>
+            DownLoadApk(null, (float progress) =>
             {
-                priogress.fillAmount = s;
-                Debug.Log("下载进度 :" + s);
-                progressText.text = Mathf.Floor( s * 100) + "%";
+                priogress.fillAmount = progress;
+                Debug.Log("下载进度 :" + progress);
+                progressText.text = Mathf.Floor( progress * 100) + "%";
             });
         });
     }
