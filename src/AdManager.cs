@@ -304,9 +304,7 @@ public class AdManager : SingletonMonoManager<AdManager>
             return true;
         }
 
-        Transform go = results[0].gameObject.transform;
-
-        if (go.tag != "HOME")
+        if (results[0].gameObject.transform.tag != "HOME")
         {
             return false;
         }
