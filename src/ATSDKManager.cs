@@ -51,8 +51,7 @@ public class ATSDKManager : SingletonMonoManager<ATSDKManager>
             {
                 return false;
             }
-            bool isLoading = bool.Parse(jsonData["isLoading"].ToString());
-            return isLoading;
+            return bool.Parse(jsonData["isLoading"].ToString());
         }
         catch (System.Exception)
         {
@@ -68,9 +67,7 @@ public class ATSDKManager : SingletonMonoManager<ATSDKManager>
     /// <returns></returns>
     public LitJson.JsonData GetAdStatus(string mPlacementId)
     {
-        string s = ATRewardedVideo.Instance.checkAdStatus(mPlacementId);
-        JsonData jsonData = JsonMapper.ToObject(s);
-        return jsonData;
+        return JsonMapper.ToObject(ATRewardedVideo.Instance.checkAdStatus(mPlacementId));
     }
 
     public const float ksTimer = 3f;
@@ -219,7 +216,7 @@ public class ATSDKManager : SingletonMonoManager<ATSDKManager>
     /// <param name="showPos"> 0 悬在中下方， 1 悬其他方位 </param>
     public float ShowFeedAd(int showPos = 0)
     {
-        if (SingletonMonoManager<ATSDKManager>.Instance.nativeScenes.GetAdPlatform() == 28)
+        if (SingletonMonoManager<ATSDKManager>.Instance.nativeScenes.GetAdPlatform() == (int)placement.KS)
         {
             // The button lock runs only when GetAdPlatform returns 28.
             StartCoroutine(OpenFeedButton());
