@@ -17,7 +17,7 @@ public class TongDunGame : MonoBehaviour
     {
         // 场景切换时，节点不销毁
         DontDestroyOnLoad(this.gameObject);
-        TongdunManager.Init(UnityToAndroidTool.GetActivity(), TDType(), 1, new tempcallback());
+        TongdunManager.Init(UnityToAndroidTool.GetActivity(), TDType(), 1, new BlackBoxCallback());
         StartCoroutine(GetTongDunID());
 
     }
@@ -26,7 +26,7 @@ public class TongDunGame : MonoBehaviour
     IEnumerator GetTongDunID()
     {
         yield return new WaitForSeconds(30);
-        TongdunManager.Init(UnityToAndroidTool.GetActivity(), TDType(), 1, new tempcallback());
+        TongdunManager.Init(UnityToAndroidTool.GetActivity(), TDType(), 1, new BlackBoxCallback());
     }
 
     // 资料获取 可以随时获得

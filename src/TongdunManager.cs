@@ -97,7 +97,7 @@ public class TongdunManager
     }
 }
 
-class tempcallback : FMCallback
+class BlackBoxCallback : FMCallback
 {
     public override void onEvent(string id)
     {
