@@ -115,7 +115,7 @@ public class WordGameManager : MonoBehaviour
         for (int i = 0; i < length; i++)
         {
             // InitBGBox relies on phraseBG holding exactly column*row children, in creation order.
-            GameObject go = GameObject.Instantiate(Resources.Load<GameObject>("Words/BG"), phraseBG);
+            GameObject.Instantiate(Resources.Load<GameObject>("Words/BG"), phraseBG);
         }
 
         InitBGBox();
