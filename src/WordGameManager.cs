@@ -417,36 +417,36 @@ public class WordGameManager : MonoBehaviour
                     if (item.Value[i].x < 0)
                     {
                         //小于零的情况
-                        int fd = 0 - item.Value[i].x;
-                        if (fd > addx)
+                        int shift = 0 - item.Value[i].x;
+                        if (shift > addx)
                         {
-                            addx = fd;
+                            addx = shift;
                         }
                     }
                     if (item.Value[i].x > wordMan.column - 1)
                     {
-                        int fd = (wordMan.column - 1) - item.Value[i].x;//绝对值
+                        int shift = (wordMan.column - 1) - item.Value[i].x;//绝对值
 
-                        if (fd < addx)
+                        if (shift < addx)
                         {
-                            addx = fd;
+                            addx = shift;
                         }
                     }
                     if (item.Value[i].y < 0)
                     {
-                        int fd = 0 - item.Value[i].y;
-                        if (fd > addy)
+                        int shift = 0 - item.Value[i].y;
+                        if (shift > addy)
                         {
-                            addy = fd;
+                            addy = shift;
                         }
                     }
                     if (item.Value[i].y > wordMan.row - 1)
                     {
-                        int fd = (wordMan.row - 1) - item.Value[i].y;//绝对值
+                        int shift = (wordMan.row - 1) - item.Value[i].y;//绝对值
 
-                        if (fd < addy)
+                        if (shift < addy)
                         {
-                            addy = fd;
+                            addy = shift;
                         }
 
                     }
