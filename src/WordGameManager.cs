@@ -196,24 +196,24 @@ public class WordGameManager : MonoBehaviour
 
     public void InitBGBox()
     {
-        // Local y holds the column index (posX) and local x the row index (posY). Children are
+        // Local posX holds the column index and local posY the row index. Children are
         // walked from last to first: with 10 columns, child 89 is (9,0), child 80 is (0,0) and
         // child 79 is (9,1).
-        int x = 0, y = column - 1;
+        int posY = 0, posX = column - 1;
 
         for (int i = 0; i < phraseBG.childCount; i++)
         {
             PostionXY child = phraseBG.GetChild(phraseBG.childCount - i - 1).GetComponent<PostionXY>();
-            child.posX = y;
-            child.posY = x;
+            child.posX = posX;
+            child.posY = posY;
 
-            pos_Arr[y, x] = child;
-            y--;
+            pos_Arr[posX, posY] = child;
+            posX--;
 
-            if (y < 0)
+            if (posX < 0)
             {
-                x++;
-                y = column - 1;
+                posY++;
+                posX = column - 1;
             }
         }
     }
