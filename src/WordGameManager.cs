@@ -596,33 +596,33 @@ public class WordGameManager : MonoBehaviour
             wordList = new List<List<string>>();
 
 
-            List<string> firstLevle;
+            List<string> levelIdioms;
 
             //这里是判断关卡是否大于配置表的关卡数，如果大于，那么就是用取模 重复关卡
             if (SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum >= wordMan.levelData.level.Count)
             {
-                int lastLevelData = SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum % wordMan.levelData.level.Count;
-                Debug.Log("列表关卡是 :" + lastLevelData);
-                firstLevle = wordMan.levelData.level[lastLevelData];
+                int levelIndex = SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum % wordMan.levelData.level.Count;
+                Debug.Log("列表关卡是 :" + levelIndex);
+                levelIdioms = wordMan.levelData.level[levelIndex];
             }
             else
             {
-                firstLevle = wordMan.levelData.level[SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum];
+                levelIdioms = wordMan.levelData.level[SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum];
             }
 
-            for (int i = 0; i < firstLevle.Count; i++)
+            for (int i = 0; i < levelIdioms.Count; i++)
             {
-                List<string> fistWord = new List<string>();
+                List<string> characters = new List<string>();
                 // "." matches any single character except a newline, so each idiom splits into one
                 // string per character.
                 Regex reg = new Regex(".");
 
-                for (int j = 0; j < reg.Matches(firstLevle[i]).Count; j++)
+                for (int j = 0; j < reg.Matches(levelIdioms[i]).Count; j++)
                 {
-                    fistWord.Add(reg.Matches(firstLevle[i])[j].ToString());
+                    characters.Add(reg.Matches(levelIdioms[i])[j].ToString());
                 }
 
-                wordList.Add(fistWord);
+                wordList.Add(characters);
             }
 
             //保存，项目后面，判断正确的时候将提示框的正确答案数值位置返回0，字段 ，判断，如果等于0，那就是正确
