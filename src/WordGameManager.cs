@@ -646,20 +646,20 @@ public class WordGameManager : MonoBehaviour
         /// <summary>
         /// 如果和前面的词组有相同的字，那么新的填入字就不会重复，如果重复或没有任何字，那么继续随机
         /// </summary>
-        /// <param name="count"></param>
-        public void FindDifferentWord(int count) //List Index
+        /// <param name="idiomIndex"></param>
+        public void FindDifferentWord(int idiomIndex) //List Index
         {
             // Blank characters are unique across the level; a character already chosen by another
             // idiom causes a retry.
-            int num = UnityEngine.Random.Range(0, wordList[count].Count); //保存第count个词组的随机的一个String
+            int num = UnityEngine.Random.Range(0, wordList[idiomIndex].Count); //保存第idiomIndex个词组的随机的一个String
 
-            if (!fillingInWord_Arr.ContainsKey(wordList[count][num])) //如果 word这个key不存在， 那么就找到唯一的 填入字
+            if (!fillingInWord_Arr.ContainsKey(wordList[idiomIndex][num])) //如果 word这个key不存在， 那么就找到唯一的 填入字
             {
-                fillingInWord_Arr.Add(wordList[count][num], count); //保存定义填入的字
+                fillingInWord_Arr.Add(wordList[idiomIndex][num], idiomIndex); //保存定义填入的字
             }
             else
             {
-                FindDifferentWord(count); //有同样的字则重新找到
+                FindDifferentWord(idiomIndex); //有同样的字则重新找到
             }
         }
     }
