@@ -509,15 +509,15 @@ public class WordGameManager : MonoBehaviour
                         if (!fillingInWrodAfter_Arr.ContainsKey(item.Key))
                         {
                             Debug.Log("要填入的字 是 : " + item.Key);
-                            WordBG word = WordBG.Unselected;
+                            WordBG bg = WordBG.Unselected;
                             // The value is the idiom index; the blank chosen from idiom 0 starts
                             // out selected.
                             if (fillingInWord_Arr[item.Key] == 0)
                             {
-                                word = WordBG.Selectde;
+                                bg = WordBG.Selectde;
                                 wordMan.selectedWord = wordOver; //选中框
                             }
-                            wordOver.SetWrodBGOrColor(wordMan, "", WordColor.WRITE, word, item.Key); //设置填入消除
+                            wordOver.SetWrodBGOrColor(wordMan, "", WordColor.WRITE, bg, item.Key); //设置填入消除
 
                             wordMan.fillingInWords_Arr.Add(wordOver);
 
