@@ -278,19 +278,19 @@ public class WordGameManager : MonoBehaviour
 
             for (int i = 0; i < wordList.Count; i++)
             {
-                List<string> arr = wordList[i]; //每个词组
+                List<string> idiom = wordList[i]; //每个词组
 
                 // Called once per idiom, so consecutive idioms alternate between horizontal and
                 // vertical, unless a crossing below turns one.
                 GetAddXY(out xAdd, out yAdd); //如果是有共同字符得， 这个就是默认的X, Y
 
                 // Only the first already-placed character is used as the crossing.
-                int elementIndex = WeatherExistDic(arr); //检测是否这个字典里面有需要探查的字 //如果存在 ， 那么返回当前的字的，索引
+                int elementIndex = WeatherExistDic(idiom); //检测是否这个字典里面有需要探查的字 //如果存在 ， 那么返回当前的字的，索引
 
                 string resultWord = "";
-                for (int k = 0; k < arr.Count; k++)
+                for (int k = 0; k < idiom.Count; k++)
                 {
-                    resultWord += arr[k];
+                    resultWord += idiom[k];
                 }
 
                 List<WoredPostion> posList = new List<WoredPostion>(); //保存这个成语的 列表的位置
@@ -307,31 +307,31 @@ public class WordGameManager : MonoBehaviour
                         column = xAdd == 0 ? placed.Max(p => p.x) + 2 : placed.Min(p => p.x);
                         row = xAdd == 0 ? placed.Max(p => p.y) : placed.Min(p => p.y) - 2;
                     }
-                    for (int j = 0; j < arr.Count; j++) //代表 数组的分子
+                    for (int j = 0; j < idiom.Count; j++) //代表 数组的分子
                     {
                         if (j == 0)//第一个元素 ，不管重复不重复， 以Pos传入字典保存
                         {
-                            if (wordPos.ContainsKey(arr[j]))
+                            if (wordPos.ContainsKey(idiom[j]))
                             {
-                                wordPos[arr[j]].Add(new WoredPostion(column, row));
+                                wordPos[idiom[j]].Add(new WoredPostion(column, row));
                                 posList.Add(new WoredPostion(column, row));
                             }
                             else
                             {
-                                wordPos.Add(arr[j], new List<WoredPostion>() { new WoredPostion(column, row) });
+                                wordPos.Add(idiom[j], new List<WoredPostion>() { new WoredPostion(column, row) });
                                 posList.Add(new WoredPostion(column, row));
                             }
                         }
                         else
                         {
-                            if (wordPos.ContainsKey(arr[j]))
+                            if (wordPos.ContainsKey(idiom[j]))
                             {
-                                wordPos[arr[j]].Add(new WoredPostion(column + xAdd * j, row + yAdd * j)); //判断成功后 ，那么添加
+                                wordPos[idiom[j]].Add(new WoredPostion(column + xAdd * j, row + yAdd * j)); //判断成功后 ，那么添加
                                 posList.Add(new WoredPostion(column + xAdd * j, row + yAdd * j));
                             }
                             else
                             {
-                                wordPos.Add(arr[j], new List<WoredPostion>() { new WoredPostion(column + xAdd * j, row + yAdd * j) });
+                                wordPos.Add(idiom[j], new List<WoredPostion>() { new WoredPostion(column + xAdd * j, row + yAdd * j) });
                                 posList.Add(new WoredPostion(column + xAdd * j, row + yAdd * j));
                             }
                         }
@@ -341,8 +341,8 @@ public class WordGameManager : MonoBehaviour
                 {
                     // Crossing: the anchor is the first recorded position of the shared character,
                     // and the others are placed by their distance from its index.
-                    int resultX = wordPos[arr[elementIndex]][0].x;
-                    int resultY = wordPos[arr[elementIndex]][0].y;
+                    int resultX = wordPos[idiom[elementIndex]][0].x;
+                    int resultY = wordPos[idiom[elementIndex]][0].y;
                     // The idiom runs across the one that holds the shared cell, so it turns when
                     // that idiom was laid in the direction of this turn.
                     List<WoredPostion> crossed = preListPos.Find(p => p.Exists(q => q.x == resultX && q.y == resultY));
@@ -351,7 +351,7 @@ public class WordGameManager : MonoBehaviour
                         xAdd = 1 - xAdd;
                         yAdd = -1 - yAdd;
                     }
-                    for (int num = 0; num < arr.Count; num++)
+                    for (int num = 0; num < idiom.Count; num++)
                     {
                         if (num != elementIndex)
                         {
@@ -359,14 +359,14 @@ public class WordGameManager : MonoBehaviour
                             // (4,6), index 0 goes to (4,7) and index 3 to (4,4).
                             if (xAdd == 0)//竖列，不变
                             {
-                                if (wordPos.ContainsKey(arr[num]))
+                                if (wordPos.ContainsKey(idiom[num]))
                                 {
-                                    wordPos[arr[num]].Add(new WoredPostion(resultX, resultY + (elementIndex - num)));
+                                    wordPos[idiom[num]].Add(new WoredPostion(resultX, resultY + (elementIndex - num)));
                                     posList.Add(new WoredPostion(resultX, resultY + (elementIndex - num)));
                                 }
                                 else
                                 {
-                                    wordPos.Add(arr[num], new List<WoredPostion>() { new WoredPostion(resultX, resultY + (elementIndex - num)) });
+                                    wordPos.Add(idiom[num], new List<WoredPostion>() { new WoredPostion(resultX, resultY + (elementIndex - num)) });
                                     posList.Add(new WoredPostion(resultX, resultY + (elementIndex - num)));
                                 }
                             }
@@ -374,14 +374,14 @@ public class WordGameManager : MonoBehaviour
                             {
                                 // Horizontal: x rises with the index. If the shared index 2 is at
                                 // (4,6), index 0 goes to (2,6).
-                                if (wordPos.ContainsKey(arr[num]))
+                                if (wordPos.ContainsKey(idiom[num]))
                                 {
-                                    wordPos[arr[num]].Add(new WoredPostion(resultX - (elementIndex - num), resultY));
+                                    wordPos[idiom[num]].Add(new WoredPostion(resultX - (elementIndex - num), resultY));
                                     posList.Add(new WoredPostion(resultX - (elementIndex - num), resultY));
                                 }
                                 else
                                 {
-                                    wordPos.Add(arr[num], new List<WoredPostion>() { new WoredPostion(resultX - (elementIndex - num), resultY) });
+                                    wordPos.Add(idiom[num], new List<WoredPostion>() { new WoredPostion(resultX - (elementIndex - num), resultY) });
                                     posList.Add(new WoredPostion(resultX - (elementIndex - num), resultY));
                                 }
                             }
