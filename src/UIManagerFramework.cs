@@ -173,8 +173,7 @@ public class UIManagerFramework : SingletonMonoManager<UIManagerFramework>, Base
         yield return new WaitForSeconds(timeCD);
 
         // y becomes the page height over 2.5, truncated: a height of 1000 gives 400.
-        Vector2 endPos = new Vector2(pageRect.anchoredPosition.x, (int)(pageRect.rect.height / 2.5f));
-        pageRect.anchoredPosition = endPos;
+        pageRect.anchoredPosition = new Vector2(pageRect.anchoredPosition.x, (int)(pageRect.rect.height / 2.5f));
     }
 
     public static void PageSetAnchoredPosition(RectTransform rect, Vector2 postion)
