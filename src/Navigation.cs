@@ -400,7 +400,7 @@ public class Navigation : UIManagerController
             if (currentView < maxView)
             {
                 progress.SetActive(true);
-                progre_Image.fillAmount = currentView > maxView ? maxView : (float)currentView / maxView;
+                progre_Image.fillAmount = currentView > maxView ? maxView : currentView / maxView;
                 progre_Text.text = string.Format("{0}/{1}", currentView > maxView ? maxView : currentView, maxView);
             }
             else
