@@ -35,15 +35,15 @@ public class NewUserGuide : MonoBehaviour, IUIMethod
                 break;
             case 1:
                 maskRectTransform = mask.GetComponent<RectTransform>();
-                var m_SelectWordBG = GameObject.Find("Canvas/GameBG").GetComponent<WordGameManager>();
-                var self = GameObject.Find("Canvas/GameBG/SelectWordBG").transform;
+                var wordGameManager = GameObject.Find("Canvas/GameBG").GetComponent<WordGameManager>();
+                var selectWordBG = GameObject.Find("Canvas/GameBG/SelectWordBG").transform;
 
-                for (int i = 0; i < self.childCount; i++)
+                for (int i = 0; i < selectWordBG.childCount; i++)
                 {
-                    var wrodPrefabs = self.GetChild(i).GetComponent<WrodPrefabs>();
+                    var wrodPrefabs = selectWordBG.GetChild(i).GetComponent<WrodPrefabs>();
                     // One tile must hold the selected word's resultWord; otherwise no target is
                     // found for the mask below.
-                    if (wrodPrefabs.currentWord == m_SelectWordBG.selectedWord.resultWord)
+                    if (wrodPrefabs.currentWord == wordGameManager.selectedWord.resultWord)
                     {
                         myRectTransform = wrodPrefabs.transform.GetComponent<RectTransform>();
                         break;
