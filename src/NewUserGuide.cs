@@ -25,13 +25,13 @@ public class NewUserGuide : MonoBehaviour, IUIMethod
         }
 
         RectTransform maskRectTransform = null;
-        RectTransform myRectTransform = null;
+        RectTransform targetRectTransform = null;
         switch (nextNumber)
         {
             case 0:
                 maskRectTransform = mask.GetComponent<RectTransform>();
                 // These hierarchy paths must match the scene exactly.
-                myRectTransform = GameObject.Find("Canvas/Navigation(Clone)/Navigation_StartGameBG/StartGameButton").GetComponent<RectTransform>();
+                targetRectTransform = GameObject.Find("Canvas/Navigation(Clone)/Navigation_StartGameBG/StartGameButton").GetComponent<RectTransform>();
                 break;
             case 1:
                 maskRectTransform = mask.GetComponent<RectTransform>();
@@ -45,7 +45,7 @@ public class NewUserGuide : MonoBehaviour, IUIMethod
                     // found for the mask below.
                     if (wrodPrefabs.currentWord == wordGameManager.selectedWord.resultWord)
                     {
-                        myRectTransform = wrodPrefabs.transform.GetComponent<RectTransform>();
+                        targetRectTransform = wrodPrefabs.transform.GetComponent<RectTransform>();
                         break;
                     }
                 }
@@ -53,8 +53,8 @@ public class NewUserGuide : MonoBehaviour, IUIMethod
                 break;
         }
         Debug.Log("当前是第几层 新手引导 :" + nextNumber.ToString());
-        maskRectTransform.sizeDelta = new Vector2(myRectTransform.rect.width, myRectTransform.rect.height);
-        maskRectTransform.anchoredPosition = MyTool.GetUGUIUIPos(myRectTransform.transform.position);
+        maskRectTransform.sizeDelta = new Vector2(targetRectTransform.rect.width, targetRectTransform.rect.height);
+        maskRectTransform.anchoredPosition = MyTool.GetUGUIUIPos(targetRectTransform.transform.position);
         nextNumber++;
     }
 
