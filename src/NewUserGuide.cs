@@ -74,9 +74,7 @@ public class NewUserGuide : MonoBehaviour, IUIMethod
             Debug.Log(list[i].gameObject.name);
             if (currentObj != list[i].gameObject)
             {
-                bool handled = ExecuteEvents.Execute(list[i].gameObject, data, function);
-
-                if (handled)
+                if (ExecuteEvents.Execute(list[i].gameObject, data, function))
                 {
                     break;
                 }
