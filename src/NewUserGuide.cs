@@ -17,7 +17,7 @@ public class NewUserGuide : MonoBehaviour, IUIMethod
     /// </summary>
     public void ShowNewUserGuide()
     {
-        if (nextNumber > 1f)
+        if (nextNumber > 1)
         {
             SingletonMonoManager<UIManagerFramework>.Instance.CloseUI(UIName.NewUserGuide);
             SingletonMonoManager<UIManagerFramework>.Instance.ShowUI(UIName.NewUserHBYBAward);
