@@ -9,28 +9,28 @@ public static class MyTool
         string value = "";
         // Splits seconds into minutes and seconds, each zero-padded to two digits, e.g. 125 ->
         // "02:05"; minutes are not capped, so 6000 -> "100:00".
-        int sum_ = timeSec / 60;
-        int sum_Sec = timeSec % 60;
-        if (sum_Sec >= 10)
+        int minutes = timeSec / 60;
+        int seconds = timeSec % 60;
+        if (seconds >= 10)
         {
-            if (sum_ >= 10)
+            if (minutes >= 10)
             {
-                value += sum_ + ":" + sum_Sec;
+                value += minutes + ":" + seconds;
             }
             else
             {
-                value += "0" + sum_ + ":" + sum_Sec;
+                value += "0" + minutes + ":" + seconds;
             }
         }
         else
         {
-            if (sum_ >= 10)
+            if (minutes >= 10)
             {
-                value += sum_ + ":" + "0" + sum_Sec;
+                value += minutes + ":" + "0" + seconds;
             }
             else
             {
-                value += "0" + sum_ + ":" + "0" + sum_Sec;
+                value += "0" + minutes + ":" + "0" + seconds;
             }
         }
         return value;
