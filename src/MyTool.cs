@@ -66,9 +66,7 @@ public static class MyTool
         DateTime dateTimeStart = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)); // 当地时区
         // Appending seven zeros multiplies by 10^7, turning seconds into 100-nanosecond ticks,
         // e.g. 5 -> 50000000 ticks = 5 s; a negative stamp also parses.
-        long lTime = long.Parse(timeStamp + "0000000");
-        TimeSpan toNow = new TimeSpan(lTime);
-        return dateTimeStart.Add(toNow);
+        return dateTimeStart.Add(new TimeSpan(long.Parse(timeStamp + "0000000")));
     }
 
     /// <summary>
