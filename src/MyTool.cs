@@ -52,8 +52,7 @@ public static class MyTool
     {
         // The seconds are added to the UTC epoch and the result is turned into local time, with
         // the offset of that date.
-        var dateTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-        return dateTime.AddSeconds(time).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
+        return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(time).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
     }
 
     /// <summary>
