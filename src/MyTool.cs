@@ -109,10 +109,10 @@ public static class MyTool
     /// <returns></returns>
     public static Vector2 GetUGUIUIPos(Vector3 targetWordPos)
     {
-        Vector2 temp = RectTransformUtility.WorldToScreenPoint(Camera.main, targetWordPos);
+        Vector2 screenPoint = RectTransformUtility.WorldToScreenPoint(Camera.main, targetWordPos);
         // Looks up the object named "Canvas" on every call and maps the screen point into its
         // local space.
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(GameObject.Find("Canvas").GetComponent<RectTransform>(), temp, Camera.main, out var target);
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(GameObject.Find("Canvas").GetComponent<RectTransform>(), screenPoint, Camera.main, out var target);
         return target;
     }
 
