@@ -41,14 +41,14 @@ public abstract class UIManagerController : MonoBehaviour, IUIMethod
     /// <returns></returns>
     public bool ISKSFeed()
     {
-        bool isTrue = ATSDKManager.buttonIsNotCliock_Boll;
-        if (isTrue)
+        bool tooFast = ATSDKManager.buttonIsNotCliock_Boll;
+        if (tooFast)
         {
             // The message is shown only when the flag is set; the caller gets the same flag.
             SingletonMonoManager<UIManagerFramework>.Instance.ShowGlobalMessage("神手速！当前操作没有反应过来，请从新点击!");
         }
 
-        return isTrue;
+        return tooFast;
     }
 
     /// <summary>
