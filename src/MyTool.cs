@@ -9,28 +9,28 @@ public static class MyTool
         string value = "";
         // Splits seconds into minutes and seconds, each zero-padded to two digits, e.g. 125 ->
         // "02:05"; minutes are not capped, so 6000 -> "100:00".
-        int sum_ = timeSec / 60;
-        int sum_Sec = timeSec % 60;
-        if (sum_Sec >= 10)
+        int minutes = timeSec / 60;
+        int seconds = timeSec % 60;
+        if (seconds >= 10)
         {
-            if (sum_ >= 10)
+            if (minutes >= 10)
             {
-                value += sum_ + ":" + sum_Sec;
+                value += minutes + ":" + seconds;
             }
             else
             {
-                value += "0" + sum_ + ":" + sum_Sec;
+                value += "0" + minutes + ":" + seconds;
             }
         }
         else
         {
-            if (sum_ >= 10)
+            if (minutes >= 10)
             {
-                value += sum_ + ":" + "0" + sum_Sec;
+                value += minutes + ":" + "0" + seconds;
             }
             else
             {
-                value += "0" + sum_ + ":" + "0" + sum_Sec;
+                value += "0" + minutes + ":" + "0" + seconds;
             }
         }
         return value;
@@ -52,8 +52,7 @@ public static class MyTool
     {
         // The seconds are added to the UTC epoch and the result is turned into local time, with
         // the offset of that date.
-        var dateTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-        return dateTime.AddSeconds(time).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
+        return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(time).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
     }
 
     /// <summary>
@@ -66,9 +65,7 @@ public static class MyTool
         DateTime dateTimeStart = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)); // 当地时区
         // Appending seven zeros multiplies by 10^7, turning seconds into 100-nanosecond ticks,
         // e.g. 5 -> 50000000 ticks = 5 s; a negative stamp also parses.
-        long lTime = long.Parse(timeStamp + "0000000");
-        TimeSpan toNow = new TimeSpan(lTime);
-        return dateTimeStart.Add(toNow);
+        return dateTimeStart.Add(new TimeSpan(long.Parse(timeStamp + "0000000")));
     }
 
     /// <summary>
@@ -112,10 +109,10 @@ public static class MyTool
     /// <returns></returns>
     public static Vector2 GetUGUIUIPos(Vector3 targetWordPos)
     {
-        Vector2 temp = RectTransformUtility.WorldToScreenPoint(Camera.main, targetWordPos);
+        Vector2 screenPoint = RectTransformUtility.WorldToScreenPoint(Camera.main, targetWordPos);
         // Looks up the object named "Canvas" on every call and maps the screen point into its
         // local space.
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(GameObject.Find("Canvas").GetComponent<RectTransform>(), temp, Camera.main, out var target);
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(GameObject.Find("Canvas").GetComponent<RectTransform>(), screenPoint, Camera.main, out var target);
         return target;
     }
 

@@ -17,7 +17,7 @@ public class NewUserGuide : MonoBehaviour, IUIMethod
     /// </summary>
     public void ShowNewUserGuide()
     {
-        if (nextNumber > 1f)
+        if (nextNumber > 1)
         {
             SingletonMonoManager<UIManagerFramework>.Instance.CloseUI(UIName.NewUserGuide);
             SingletonMonoManager<UIManagerFramework>.Instance.ShowUI(UIName.NewUserHBYBAward);
@@ -25,27 +25,27 @@ public class NewUserGuide : MonoBehaviour, IUIMethod
         }
 
         RectTransform maskRectTransform = null;
-        RectTransform myRectTransform = null;
+        RectTransform targetRectTransform = null;
         switch (nextNumber)
         {
             case 0:
                 maskRectTransform = mask.GetComponent<RectTransform>();
                 // These hierarchy paths must match the scene exactly.
-                myRectTransform = GameObject.Find("Canvas/Navigation(Clone)/Navigation_StartGameBG/StartGameButton").GetComponent<RectTransform>();
+                targetRectTransform = GameObject.Find("Canvas/Navigation(Clone)/Navigation_StartGameBG/StartGameButton").GetComponent<RectTransform>();
                 break;
             case 1:
                 maskRectTransform = mask.GetComponent<RectTransform>();
-                var m_SelectWordBG = GameObject.Find("Canvas/GameBG").GetComponent<WordGameManager>();
-                var self = GameObject.Find("Canvas/GameBG/SelectWordBG").transform;
+                var wordGameManager = GameObject.Find("Canvas/GameBG").GetComponent<WordGameManager>();
+                var selectWordBG = GameObject.Find("Canvas/GameBG/SelectWordBG").transform;
 
-                for (int i = 0; i < self.childCount; i++)
+                for (int i = 0; i < selectWordBG.childCount; i++)
                 {
-                    var wrodPrefabs = self.GetChild(i).GetComponent<WrodPrefabs>();
+                    var wrodPrefabs = selectWordBG.GetChild(i).GetComponent<WrodPrefabs>();
                     // One tile must hold the selected word's resultWord; otherwise no target is
                     // found for the mask below.
-                    if (wrodPrefabs.currentWord == m_SelectWordBG.selectedWord.resultWord)
+                    if (wrodPrefabs.currentWord == wordGameManager.selectedWord.resultWord)
                     {
-                        myRectTransform = wrodPrefabs.transform.GetComponent<RectTransform>();
+                        targetRectTransform = wrodPrefabs.transform.GetComponent<RectTransform>();
                         break;
                     }
                 }
@@ -53,8 +53,8 @@ public class NewUserGuide : MonoBehaviour, IUIMethod
                 break;
         }
         Debug.Log("当前是第几层 新手引导 :" + nextNumber.ToString());
-        maskRectTransform.sizeDelta = new Vector2(myRectTransform.rect.width, myRectTransform.rect.height);
-        maskRectTransform.anchoredPosition = MyTool.GetUGUIUIPos(myRectTransform.transform.position);
+        maskRectTransform.sizeDelta = new Vector2(targetRectTransform.rect.width, targetRectTransform.rect.height);
+        maskRectTransform.anchoredPosition = MyTool.GetUGUIUIPos(targetRectTransform.transform.position);
         nextNumber++;
     }
 
@@ -74,9 +74,7 @@ public class NewUserGuide : MonoBehaviour, IUIMethod
             Debug.Log(list[i].gameObject.name);
             if (currentObj != list[i].gameObject)
             {
-                bool handled = ExecuteEvents.Execute(list[i].gameObject, data, function);
-
-                if (handled)
+                if (ExecuteEvents.Execute(list[i].gameObject, data, function))
                 {
                     break;
                 }

@@ -115,7 +115,7 @@ public class WordGameManager : MonoBehaviour
         for (int i = 0; i < length; i++)
         {
             // InitBGBox relies on phraseBG holding exactly column*row children, in creation order.
-            GameObject go = GameObject.Instantiate(Resources.Load<GameObject>("Words/BG"), phraseBG);
+            GameObject.Instantiate(Resources.Load<GameObject>("Words/BG"), phraseBG);
         }
 
         InitBGBox();
@@ -196,24 +196,24 @@ public class WordGameManager : MonoBehaviour
 
     public void InitBGBox()
     {
-        // Local y holds the column index (posX) and local x the row index (posY). Children are
+        // Local posX holds the column index and local posY the row index. Children are
         // walked from last to first: with 10 columns, child 89 is (9,0), child 80 is (0,0) and
         // child 79 is (9,1).
-        int x = 0, y = column - 1;
+        int posY = 0, posX = column - 1;
 
         for (int i = 0; i < phraseBG.childCount; i++)
         {
             PostionXY child = phraseBG.GetChild(phraseBG.childCount - i - 1).GetComponent<PostionXY>();
-            child.posX = y;
-            child.posY = x;
+            child.posX = posX;
+            child.posY = posY;
 
-            pos_Arr[y, x] = child;
-            y--;
+            pos_Arr[posX, posY] = child;
+            posX--;
 
-            if (y < 0)
+            if (posX < 0)
             {
-                x++;
-                y = column - 1;
+                posY++;
+                posX = column - 1;
             }
         }
     }
@@ -278,19 +278,19 @@ public class WordGameManager : MonoBehaviour
 
             for (int i = 0; i < wordList.Count; i++)
             {
-                List<string> arr = wordList[i]; //每个词组
+                List<string> idiom = wordList[i]; //每个词组
 
                 // Called once per idiom, so consecutive idioms alternate between horizontal and
                 // vertical, unless a crossing below turns one.
                 GetAddXY(out xAdd, out yAdd); //如果是有共同字符得， 这个就是默认的X, Y
 
                 // Only the first already-placed character is used as the crossing.
-                int elementIndex = WeatherExistDic(arr); //检测是否这个字典里面有需要探查的字 //如果存在 ， 那么返回当前的字的，索引
+                int elementIndex = WeatherExistDic(idiom); //检测是否这个字典里面有需要探查的字 //如果存在 ， 那么返回当前的字的，索引
 
                 string resultWord = "";
-                for (int k = 0; k < arr.Count; k++)
+                for (int k = 0; k < idiom.Count; k++)
                 {
-                    resultWord += arr[k];
+                    resultWord += idiom[k];
                 }
 
                 List<WoredPostion> posList = new List<WoredPostion>(); //保存这个成语的 列表的位置
@@ -307,31 +307,31 @@ public class WordGameManager : MonoBehaviour
                         column = xAdd == 0 ? placed.Max(p => p.x) + 2 : placed.Min(p => p.x);
                         row = xAdd == 0 ? placed.Max(p => p.y) : placed.Min(p => p.y) - 2;
                     }
-                    for (int j = 0; j < arr.Count; j++) //代表 数组的分子
+                    for (int j = 0; j < idiom.Count; j++) //代表 数组的分子
                     {
                         if (j == 0)//第一个元素 ，不管重复不重复， 以Pos传入字典保存
                         {
-                            if (wordPos.ContainsKey(arr[j]))
+                            if (wordPos.ContainsKey(idiom[j]))
                             {
-                                wordPos[arr[j]].Add(new WoredPostion(column, row));
+                                wordPos[idiom[j]].Add(new WoredPostion(column, row));
                                 posList.Add(new WoredPostion(column, row));
                             }
                             else
                             {
-                                wordPos.Add(arr[j], new List<WoredPostion>() { new WoredPostion(column, row) });
+                                wordPos.Add(idiom[j], new List<WoredPostion>() { new WoredPostion(column, row) });
                                 posList.Add(new WoredPostion(column, row));
                             }
                         }
                         else
                         {
-                            if (wordPos.ContainsKey(arr[j]))
+                            if (wordPos.ContainsKey(idiom[j]))
                             {
-                                wordPos[arr[j]].Add(new WoredPostion(column + xAdd * j, row + yAdd * j)); //判断成功后 ，那么添加
+                                wordPos[idiom[j]].Add(new WoredPostion(column + xAdd * j, row + yAdd * j)); //判断成功后 ，那么添加
                                 posList.Add(new WoredPostion(column + xAdd * j, row + yAdd * j));
                             }
                             else
                             {
-                                wordPos.Add(arr[j], new List<WoredPostion>() { new WoredPostion(column + xAdd * j, row + yAdd * j) });
+                                wordPos.Add(idiom[j], new List<WoredPostion>() { new WoredPostion(column + xAdd * j, row + yAdd * j) });
                                 posList.Add(new WoredPostion(column + xAdd * j, row + yAdd * j));
                             }
                         }
@@ -341,8 +341,8 @@ public class WordGameManager : MonoBehaviour
                 {
                     // Crossing: the anchor is the first recorded position of the shared character,
                     // and the others are placed by their distance from its index.
-                    int resultX = wordPos[arr[elementIndex]][0].x;
-                    int resultY = wordPos[arr[elementIndex]][0].y;
+                    int resultX = wordPos[idiom[elementIndex]][0].x;
+                    int resultY = wordPos[idiom[elementIndex]][0].y;
                     // The idiom runs across the one that holds the shared cell, so it turns when
                     // that idiom was laid in the direction of this turn.
                     List<WoredPostion> crossed = preListPos.Find(p => p.Exists(q => q.x == resultX && q.y == resultY));
@@ -351,7 +351,7 @@ public class WordGameManager : MonoBehaviour
                         xAdd = 1 - xAdd;
                         yAdd = -1 - yAdd;
                     }
-                    for (int num = 0; num < arr.Count; num++)
+                    for (int num = 0; num < idiom.Count; num++)
                     {
                         if (num != elementIndex)
                         {
@@ -359,14 +359,14 @@ public class WordGameManager : MonoBehaviour
                             // (4,6), index 0 goes to (4,7) and index 3 to (4,4).
                             if (xAdd == 0)//竖列，不变
                             {
-                                if (wordPos.ContainsKey(arr[num]))
+                                if (wordPos.ContainsKey(idiom[num]))
                                 {
-                                    wordPos[arr[num]].Add(new WoredPostion(resultX, resultY + (elementIndex - num)));
+                                    wordPos[idiom[num]].Add(new WoredPostion(resultX, resultY + (elementIndex - num)));
                                     posList.Add(new WoredPostion(resultX, resultY + (elementIndex - num)));
                                 }
                                 else
                                 {
-                                    wordPos.Add(arr[num], new List<WoredPostion>() { new WoredPostion(resultX, resultY + (elementIndex - num)) });
+                                    wordPos.Add(idiom[num], new List<WoredPostion>() { new WoredPostion(resultX, resultY + (elementIndex - num)) });
                                     posList.Add(new WoredPostion(resultX, resultY + (elementIndex - num)));
                                 }
                             }
@@ -374,14 +374,14 @@ public class WordGameManager : MonoBehaviour
                             {
                                 // Horizontal: x rises with the index. If the shared index 2 is at
                                 // (4,6), index 0 goes to (2,6).
-                                if (wordPos.ContainsKey(arr[num]))
+                                if (wordPos.ContainsKey(idiom[num]))
                                 {
-                                    wordPos[arr[num]].Add(new WoredPostion(resultX - (elementIndex - num), resultY));
+                                    wordPos[idiom[num]].Add(new WoredPostion(resultX - (elementIndex - num), resultY));
                                     posList.Add(new WoredPostion(resultX - (elementIndex - num), resultY));
                                 }
                                 else
                                 {
-                                    wordPos.Add(arr[num], new List<WoredPostion>() { new WoredPostion(resultX - (elementIndex - num), resultY) });
+                                    wordPos.Add(idiom[num], new List<WoredPostion>() { new WoredPostion(resultX - (elementIndex - num), resultY) });
                                     posList.Add(new WoredPostion(resultX - (elementIndex - num), resultY));
                                 }
                             }
@@ -417,36 +417,36 @@ public class WordGameManager : MonoBehaviour
                     if (item.Value[i].x < 0)
                     {
                         //小于零的情况
-                        int fd = 0 - item.Value[i].x;
-                        if (fd > addx)
+                        int shift = 0 - item.Value[i].x;
+                        if (shift > addx)
                         {
-                            addx = fd;
+                            addx = shift;
                         }
                     }
                     if (item.Value[i].x > wordMan.column - 1)
                     {
-                        int fd = (wordMan.column - 1) - item.Value[i].x;//绝对值
+                        int shift = (wordMan.column - 1) - item.Value[i].x;//绝对值
 
-                        if (fd < addx)
+                        if (shift < addx)
                         {
-                            addx = fd;
+                            addx = shift;
                         }
                     }
                     if (item.Value[i].y < 0)
                     {
-                        int fd = 0 - item.Value[i].y;
-                        if (fd > addy)
+                        int shift = 0 - item.Value[i].y;
+                        if (shift > addy)
                         {
-                            addy = fd;
+                            addy = shift;
                         }
                     }
                     if (item.Value[i].y > wordMan.row - 1)
                     {
-                        int fd = (wordMan.row - 1) - item.Value[i].y;//绝对值
+                        int shift = (wordMan.row - 1) - item.Value[i].y;//绝对值
 
-                        if (fd < addy)
+                        if (shift < addy)
                         {
-                            addy = fd;
+                            addy = shift;
                         }
 
                     }
@@ -509,15 +509,15 @@ public class WordGameManager : MonoBehaviour
                         if (!fillingInWrodAfter_Arr.ContainsKey(item.Key))
                         {
                             Debug.Log("要填入的字 是 : " + item.Key);
-                            WordBG word = WordBG.Unselected;
+                            WordBG bg = WordBG.Unselected;
                             // The value is the idiom index; the blank chosen from idiom 0 starts
                             // out selected.
                             if (fillingInWord_Arr[item.Key] == 0)
                             {
-                                word = WordBG.Selectde;
+                                bg = WordBG.Selectde;
                                 wordMan.selectedWord = wordOver; //选中框
                             }
-                            wordOver.SetWrodBGOrColor(wordMan, "", WordColor.WRITE, word, item.Key); //设置填入消除
+                            wordOver.SetWrodBGOrColor(wordMan, "", WordColor.WRITE, bg, item.Key); //设置填入消除
 
                             wordMan.fillingInWords_Arr.Add(wordOver);
 
@@ -596,33 +596,33 @@ public class WordGameManager : MonoBehaviour
             wordList = new List<List<string>>();
 
 
-            List<string> firstLevle;
+            List<string> levelIdioms;
 
             //这里是判断关卡是否大于配置表的关卡数，如果大于，那么就是用取模 重复关卡
             if (SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum >= wordMan.levelData.level.Count)
             {
-                int lastLevelData = SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum % wordMan.levelData.level.Count;
-                Debug.Log("列表关卡是 :" + lastLevelData);
-                firstLevle = wordMan.levelData.level[lastLevelData];
+                int levelIndex = SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum % wordMan.levelData.level.Count;
+                Debug.Log("列表关卡是 :" + levelIndex);
+                levelIdioms = wordMan.levelData.level[levelIndex];
             }
             else
             {
-                firstLevle = wordMan.levelData.level[SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum];
+                levelIdioms = wordMan.levelData.level[SingletonMonoManager<GameDataManager>.Instance.GameData.LevelCurrentNum];
             }
 
-            for (int i = 0; i < firstLevle.Count; i++)
+            for (int i = 0; i < levelIdioms.Count; i++)
             {
-                List<string> fistWord = new List<string>();
+                List<string> characters = new List<string>();
                 // "." matches any single character except a newline, so each idiom splits into one
                 // string per character.
                 Regex reg = new Regex(".");
 
-                for (int j = 0; j < reg.Matches(firstLevle[i]).Count; j++)
+                for (int j = 0; j < reg.Matches(levelIdioms[i]).Count; j++)
                 {
-                    fistWord.Add(reg.Matches(firstLevle[i])[j].ToString());
+                    characters.Add(reg.Matches(levelIdioms[i])[j].ToString());
                 }
 
-                wordList.Add(fistWord);
+                wordList.Add(characters);
             }
 
             //保存，项目后面，判断正确的时候将提示框的正确答案数值位置返回0，字段 ，判断，如果等于0，那就是正确
@@ -646,20 +646,20 @@ public class WordGameManager : MonoBehaviour
         /// <summary>
         /// 如果和前面的词组有相同的字，那么新的填入字就不会重复，如果重复或没有任何字，那么继续随机
         /// </summary>
-        /// <param name="count"></param>
-        public void FindDifferentWord(int count) //List Index
+        /// <param name="idiomIndex"></param>
+        public void FindDifferentWord(int idiomIndex) //List Index
         {
             // Blank characters are unique across the level; a character already chosen by another
             // idiom causes a retry.
-            int num = UnityEngine.Random.Range(0, wordList[count].Count); //保存第count个词组的随机的一个String
+            int num = UnityEngine.Random.Range(0, wordList[idiomIndex].Count); //保存第idiomIndex个词组的随机的一个String
 
-            if (!fillingInWord_Arr.ContainsKey(wordList[count][num])) //如果 word这个key不存在， 那么就找到唯一的 填入字
+            if (!fillingInWord_Arr.ContainsKey(wordList[idiomIndex][num])) //如果 word这个key不存在， 那么就找到唯一的 填入字
             {
-                fillingInWord_Arr.Add(wordList[count][num], count); //保存定义填入的字
+                fillingInWord_Arr.Add(wordList[idiomIndex][num], idiomIndex); //保存定义填入的字
             }
             else
             {
-                FindDifferentWord(count); //有同样的字则重新找到
+                FindDifferentWord(idiomIndex); //有同样的字则重新找到
             }
         }
     }
