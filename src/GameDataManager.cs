@@ -208,10 +208,10 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
     #region 领取奖励信息
 
     public int award_countType;
-    public RewardAward award_RewardDatai;
-    public UIName award_ClosePage_OpenNamei;
-    public int award_hbGeni;
-    public int award_ybGeni;
+    public RewardAward award_RewardData;
+    public UIName award_ClosePage_OpenName;
+    public int award_hbGen;
+    public int award_ybGen;
     /// <summary>
     /// 奖励显示页面数据设置
     /// </summary>
@@ -222,19 +222,19 @@ public class GameDataManager : SingletonMonoManager<GameDataManager>, BaseInit
     public void Award_ShwoSetDataOpenPage(int _countType, UIName _openUIName, int HB = 0, int YB = 0,bool isAddWEBaward = true)
     {
         SingletonMonoManager<GameDataManager>.Instance.award_countType =  _countType;
-       SingletonMonoManager<GameDataManager>.Instance.award_ClosePage_OpenNamei =  _openUIName;
-       SingletonMonoManager<GameDataManager>.Instance.award_hbGeni =  HB;
-       SingletonMonoManager<GameDataManager>.Instance.award_ybGeni =  YB;
+       SingletonMonoManager<GameDataManager>.Instance.award_ClosePage_OpenName =  _openUIName;
+       SingletonMonoManager<GameDataManager>.Instance.award_hbGen =  HB;
+       SingletonMonoManager<GameDataManager>.Instance.award_ybGen =  YB;
         IsAddWEBAward = isAddWEBaward;
         SingletonMonoManager<UIManagerFramework>.Instance.ShowUI(UIName.GetAwardPage_verify);
     }
     public void Award_ClosePageData()
     {
         IsAddWEBAward = true;
-        SingletonMonoManager<GameDataManager>.Instance.award_RewardDatai = null;
-        SingletonMonoManager<GameDataManager>.Instance.award_ClosePage_OpenNamei = UIName.NULL;
-        SingletonMonoManager<GameDataManager>.Instance.award_hbGeni = 0;
-        SingletonMonoManager<GameDataManager>.Instance.award_ybGeni = 0;
+        SingletonMonoManager<GameDataManager>.Instance.award_RewardData = null;
+        SingletonMonoManager<GameDataManager>.Instance.award_ClosePage_OpenName = UIName.NULL;
+        SingletonMonoManager<GameDataManager>.Instance.award_hbGen = 0;
+        SingletonMonoManager<GameDataManager>.Instance.award_ybGen = 0;
         award_countType = 0;
 
     }

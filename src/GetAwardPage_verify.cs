@@ -28,18 +28,18 @@ public class GetAwardPage_verify : UIManagerController
             case 0:
                 if (Data.IsAddWEBAward)
                 {
-                    if (Data.award_hbGeni > 0)
-                        SingletonMonoManager<HttpTool>.Instance.AddRedhb(Data.award_hbGeni);
-                    if (Data.award_ybGeni > 0)
-                        SingletonMonoManager<HttpTool>.Instance.AddIngot(Data.award_ybGeni);
+                    if (Data.award_hbGen > 0)
+                        SingletonMonoManager<HttpTool>.Instance.AddRedhb(Data.award_hbGen);
+                    if (Data.award_ybGen > 0)
+                        SingletonMonoManager<HttpTool>.Instance.AddIngot(Data.award_ybGen);
                 }
                 break;
             case 1:
             case 2:
-                SingletonMonoManager<HttpTool>.Instance.AdReward(Data.award_RewardDatai, SetAward);
+                SingletonMonoManager<HttpTool>.Instance.AdReward(Data.award_RewardData, SetAward);
                 break;
             case 3:
-                SingletonMonoManager<HttpTool>.Instance.ARewardSuper(Data.ConfigData.SuperHBMaxLookVideoNumber, Data.award_RewardDatai, SetAward);
+                SingletonMonoManager<HttpTool>.Instance.ARewardSuper(Data.ConfigData.SuperHBMaxLookVideoNumber, Data.award_RewardData, SetAward);
                 break;
         }
     }
@@ -49,20 +49,20 @@ public class GetAwardPage_verify : UIManagerController
     /// </summary>
     private void SetAward(int hb, int yb)
     {
-        Data.award_hbGeni = hb;
-        Data.award_ybGeni = yb;
+        Data.award_hbGen = hb;
+        Data.award_ybGen = yb;
         Refresh();
     }
 
     public override void Refresh()
     {
-        hbText.text = "+" + Data.award_hbGeni;
-        ybText.text = "+" + Data.award_ybGeni;
+        hbText.text = "+" + Data.award_hbGen;
+        ybText.text = "+" + Data.award_ybGen;
     }
 
     public override void Close()
     {
-        UIName openName = Data.award_ClosePage_OpenNamei;
+        UIName openName = Data.award_ClosePage_OpenName;
         Data.Award_ClosePageData();
         SingletonMonoManager<UIManagerFramework>.Instance.Refresh(UIName.Navigation);
         gameObject.SetActive(false);

@@ -218,7 +218,7 @@ public class vidoeScenes : X1Manager
 
 
             // The reward id is the network placement id plus this load's trace_id.
-            SingletonMonoManager<GameDataManager>.Instance.award_RewardDatai = new RewardAward(callbackInfo.network_placement_id + SingletonMonoManager<ATSDKManager>.Instance.vidoeScenes.trace_id, platform, goods_Id, ecpm, adid);
+            SingletonMonoManager<GameDataManager>.Instance.award_RewardData = new RewardAward(callbackInfo.network_placement_id + SingletonMonoManager<ATSDKManager>.Instance.vidoeScenes.trace_id, platform, goods_Id, ecpm, adid);
 
 
             Debug.Log("TopOn Rewarded CallBack----------------WEB上报广告展示成功");

@@ -181,7 +181,7 @@ public class RewardTests : GameTest
         Assert.Equal("领取", TextOf(Tasks + "[1]/getAward/getAwardText"));
         Click(Tasks + "[1]/getAward");
         RunUntil(() => { lock (server.Lock) return server.Requests.Exists(r => r.Path == "ad/packet"); });
-        int yb = Data.award_ybGeni;
+        int yb = Data.award_ybGen;
         Assert.InRange(yb, 10, 20);
         TakeAward("+0", "+" + yb);
         Assert.Equal(300 + yb, Account.RemainPacket);
@@ -348,7 +348,7 @@ public class RewardTests : GameTest
         int ingots = Data.UserData.LngotMoney;
         FillTapHB();
         RunUntil(() => { lock (server.Lock) return server.Requests.Exists(r => r.Path == "ad/packet"); });
-        int yb = Data.award_ybGeni;
+        int yb = Data.award_ybGen;
         Assert.InRange(yb, 20, 30);
         TakeAward("+0", "+" + yb);
         RunUntil(() => Data.UserData.LngotMoney == ingots + yb);
